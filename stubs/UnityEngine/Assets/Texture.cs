@@ -1,0 +1,31 @@
+// Part of the Unity engine stand-in: Texture and Texture2D (pixels kept in memory, nothing drawn).
+namespace UnityEngine
+{
+	public class Texture : Object
+	{
+		internal int w;
+		internal int h;
+
+		public int width { get { return w; } }
+		public int height { get { return h; } }
+	}
+
+	public class Texture2D : Texture
+	{
+		readonly Color[] pixels;
+
+		public Texture2D(int width, int height)
+		{
+			w = width;
+			h = height;
+			pixels = new Color[width * height];
+		}
+
+		public void SetPixel(int x, int y, Color color)
+		{
+			if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color;
+		}
+
+		public void Apply() { }
+	}
+}

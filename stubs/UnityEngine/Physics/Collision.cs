@@ -1,0 +1,34 @@
+// Part of the Unity engine stand-in: Collision, what OnCollisionEnter/Stay/Exit receive about the other side.
+namespace UnityEngine
+{
+	public class Collision
+	{
+		Collider m_Collider;
+		Rigidbody m_Rigidbody;
+		ContactPoint[] m_Contacts;
+		Vector3 m_RelativeVelocity;
+
+		internal Collision(Collider collider, Rigidbody rigidbody, ContactPoint[] contacts, Vector3 relativeVelocity)
+		{
+			m_Collider = collider;
+			m_Rigidbody = rigidbody;
+			m_Contacts = contacts;
+			m_RelativeVelocity = relativeVelocity;
+		}
+
+		/// <summary>The other side's collider.</summary>
+		public Collider collider { get { return m_Collider; } }
+
+		/// <summary>As in Unity: the other Rigidbody's object when there is one, else the other collider's.</summary>
+		public GameObject gameObject
+		{
+			get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider.gameObject; }
+		}
+
+		/// <summary>One point while touching; empty in OnCollisionExit.</summary>
+		public ContactPoint[] contacts { get { return m_Contacts; } }
+
+		/// <summary>The receiver's velocity minus the other side's.</summary>
+		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
+	}
+}

@@ -1,0 +1,765 @@
+// Part of the Unity engine stand-in: PhysicsWorld, the plain physics step (move, joints, push-out, contact messages).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Engine.Step calls Step(Time.deltaTime) once per frame right after FixedUpdate; Engine.Reset calls Reset().
+	/// Colliders are world axis-aligned boxes (rotation ignored). One step:
+	/// 1. forces collected by AddForce/AddTorque, then gravity, change the velocity of every free body
+	///    (non-kinematic, no joint), which moves by velocity × deltaTime (a fast one in parts, each
+	///    followed by a push-out, so it cannot pass through a thin collider);
+	/// 2. a body with a Joint is put back at its offset from connectedBody (taken at the first step
+	///    that saw the joint) and given that body's velocity, or held in place with zero velocity when
+	///    connectedBody is null (or destroyed);
+	/// 3. free bodies overlapping a solid collider of another object are pushed out along the axis of
+	///    least penetration and lose their velocity along it when moving into the other (two free
+	///    bodies share the push by mass);
+	/// 4. contact messages, triggers first then collisions, each as Exits, then Enters/Stays, in scene
+	///    order. Solid pairs touch within Skin, trigger pairs when their boxes overlap or touch.
+	/// A pair needs a Rigidbody on one side (for solid pairs a non-kinematic one), as in Unity's
+	/// collision matrix. A pair whose collider is destroyed, disabled or on an inactive object just ends:
+	/// no Exit is sent, as in Unity. Contacts of the same object, or of the same Rigidbody, are ignored.
+	/// </summary>
+	internal static class PhysicsWorld
+	{
+		/// <summary>Solid pairs this close still touch, so a resting or held body keeps its contact.</summary>
+		internal const float Skin = 0.01f;
+
+		const int PushPasses = 4;
+
+		/// <summary>Unity's default Rigidbody.maxAngularVelocity (radians per second).</summary>
+		const float MaxAngularVelocity = 7f;
+
+		const float Rad2Deg = 57.29578f;
+
+		sealed class Pending
+		{
+			// Indexed by ModeIndex: Force, Acceleration, Impulse, VelocityChange.
+			public readonly Vector3[] Linear = new Vector3[4];
+			public readonly Vector3[] Angular = new Vector3[4];
+		}
+
+		sealed class JointState
+		{
+			public bool HasBody;
+			public Rigidbody Body;
+			public Vector3 Offset;
+		}
+
+		sealed class BodyInfo
+		{
+			public Rigidbody Body;
+			public bool Kinematic;
+			public Joint Joint;
+			public float Mass;
+			public Vector3 ContactVelocity;
+			public readonly List<int> Colliders = new List<int>();
+
+			public bool Free { get { return !Kinematic && Joint == null; } }
+		}
+
+		struct Box
+		{
+			public float Cx, Cy, Cz, Ex, Ey, Ez;
+		}
+
+		struct PairKey : System.IEquatable<PairKey>
+		{
+			public int Low, High;
+			public bool Trigger;
+
+			public bool Equals(PairKey other)
+			{
+				return Low == other.Low && High == other.High && Trigger == other.Trigger;
+			}
+
+			public override bool Equals(object obj)
+			{
+				return obj is PairKey && Equals((PairKey)obj);
+			}
+
+			public override int GetHashCode()
+			{
+				return (Low * 397) ^ High ^ (Trigger ? 0x40000000 : 0);
+			}
+		}
+
+		sealed class Pair
+		{
+			public Collider A, B;
+			public int IndexA, IndexB;
+			public PairKey Key;
+		}
+
+		static readonly Dictionary<Rigidbody, Pending> s_Pending =
+			new Dictionary<Rigidbody, Pending>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
+		static readonly Dictionary<Joint, JointState> s_Joints =
+			new Dictionary<Joint, JointState>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
+		static readonly Dictionary<Collider, int> s_Serial =
+			new Dictionary<Collider, int>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
+		static int s_NextSerial;
+		static List<Pair> s_Contacts = new List<Pair>();
+
+		// Working data of one step.
+		static readonly List<Collider> s_Cols = new List<Collider>();
+		static readonly List<int> s_ColBody = new List<int>();
+		static readonly List<int> s_ColObject = new List<int>();
+		static readonly List<bool> s_ColTrigger = new List<bool>();
+		static readonly Dictionary<GameObject, int> s_ObjectBody =
+			new Dictionary<GameObject, int>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
+		static readonly List<BodyInfo> s_Bodies = new List<BodyInfo>();
+		static Box[] s_Boxes = new Box[64];
+
+		internal static void Reset()
+		{
+			s_Pending.Clear();
+			s_Joints.Clear();
+			s_Serial.Clear();
+			s_NextSerial = 0;
+			s_Contacts = new List<Pair>();
+			ClearWork();
+			Physics.gravity = Physics.DefaultGravity;
+		}
+
+		internal static void AddForce(Rigidbody body, Vector3 value, ForceMode mode, bool torque)
+		{
+			Pending pending;
+			if (!s_Pending.TryGetValue(body, out pending))
+			{
+				pending = new Pending();
+				s_Pending.Add(body, pending);
+			}
+			Vector3[] sums = torque ? pending.Angular : pending.Linear;
+			int i = ModeIndex(mode);
+			sums[i] = Add(sums[i], value);
+		}
+
+		static int ModeIndex(ForceMode mode)
+		{
+			switch (mode)
+			{
+				case ForceMode.Acceleration: return 1;
+				case ForceMode.Impulse: return 2;
+				case ForceMode.VelocityChange: return 3;
+				default: return 0;
+			}
+		}
+
+		internal static void Step(float deltaTime)
+		{
+			// Unity runs no physics while time stands still.
+			if (deltaTime <= 0f) return;
+
+			Purge();
+			Gather();
+			InitJoints();
+			Integrate(deltaTime);
+			ComputeBoxes();
+			Move(deltaTime);
+			Hold();
+			PushOut();
+			List<Pair> current = FindContacts();
+			Dispatch(current);
+			ClearWork();
+		}
+
+		static void ClearWork()
+		{
+			s_Cols.Clear();
+			s_ColBody.Clear();
+			s_ColObject.Clear();
+			s_ColTrigger.Clear();
+			s_ObjectBody.Clear();
+			s_Bodies.Clear();
+		}
+
+		static void Purge()
+		{
+			List<object> dead = new List<object>();
+			foreach (Rigidbody body in s_Pending.Keys) if (body == null) dead.Add(body);
+			foreach (Joint joint in s_Joints.Keys) if (joint == null) dead.Add(joint);
+			foreach (Collider collider in s_Serial.Keys) if (collider == null) dead.Add(collider);
+			foreach (object o in dead)
+			{
+				if (o is Rigidbody) s_Pending.Remove((Rigidbody)o);
+				else if (o is Joint) s_Joints.Remove((Joint)o);
+				else s_Serial.Remove((Collider)o);
+			}
+		}
+
+		static bool Takes(Collider collider)
+		{
+			return collider != null && collider.enabled && collider.gameObject != null
+				&& collider.gameObject.activeInHierarchy;
+		}
+
+		static void Gather()
+		{
+			ClearWork();
+			List<Collider> colliders = new List<Collider>();
+			List<Joint> joints = new List<Joint>();
+			int objectIndex = 0;
+			foreach (GameObject go in Engine.SceneObjects())
+			{
+				if (go == null || !go.activeInHierarchy) continue;
+				objectIndex++;
+
+				Rigidbody body = null;
+				colliders.Clear();
+				joints.Clear();
+				foreach (Component c in go.GetComponents<Component>())
+				{
+					if (c is Collider) colliders.Add((Collider)c);
+					else if (c is Rigidbody) { if (body == null) body = (Rigidbody)c; }
+					else if (c is Joint) joints.Add((Joint)c);
+				}
+
+				if (body != null)
+				{
+					BodyInfo info = new BodyInfo();
+					info.Body = body;
+					info.Kinematic = body.isKinematic;
+					info.Mass = System.Math.Max(body.mass, 1e-7f);
+					if (!info.Kinematic && joints.Count > 0) info.Joint = joints[0];
+					s_ObjectBody[go] = s_Bodies.Count;
+					s_Bodies.Add(info);
+				}
+
+				foreach (Collider collider in colliders)
+				{
+					if (!collider.enabled) continue;
+					s_Cols.Add(collider);
+					s_ColObject.Add(objectIndex);
+					s_ColTrigger.Add(collider.isTrigger);
+				}
+			}
+
+			for (int i = 0; i < s_Cols.Count; i++)
+			{
+				// The body on the collider's own object, else on its nearest ancestor.
+				int index = -1;
+				for (Transform t = s_Cols[i].transform; t != null; t = t.parent)
+				{
+					if (s_ObjectBody.TryGetValue(t.gameObject, out index)) break;
+					index = -1;
+				}
+				s_ColBody.Add(index);
+				if (index >= 0) s_Bodies[index].Colliders.Add(i);
+			}
+		}
+
+		static void InitJoints()
+		{
+			foreach (BodyInfo info in s_Bodies)
+			{
+				if (info.Joint == null) continue;
+				JointState state;
+				if (!s_Joints.TryGetValue(info.Joint, out state))
+				{
+					state = new JointState();
+					s_Joints.Add(info.Joint, state);
+					InitJoint(state, info);
+				}
+				else if ((object)state.Body != (object)info.Joint.connectedBody || (state.HasBody && state.Body == null))
+				{
+					InitJoint(state, info);
+				}
+			}
+		}
+
+		static void InitJoint(JointState state, BodyInfo info)
+		{
+			Rigidbody connected = info.Joint.connectedBody;
+			Vector3 position = info.Body.transform.position;
+			state.Body = connected;
+			if (connected != null && (object)connected != (object)info.Body)
+			{
+				state.HasBody = true;
+				state.Offset = Sub(position, connected.transform.position);
+			}
+			else
+			{
+				state.HasBody = false;
+				state.Offset = position;
+			}
+		}
+
+		static void Integrate(float dt)
+		{
+			Vector3 gravity = Physics.gravity;
+			foreach (BodyInfo info in s_Bodies)
+			{
+				Rigidbody body = info.Body;
+				Pending pending;
+				if (s_Pending.TryGetValue(body, out pending)) s_Pending.Remove(body);
+				if (!info.Free) continue;
+
+				float m = info.Mass;
+				Vector3 v = body.velocity;
+				Vector3 w = body.angularVelocity;
+				if (pending != null)
+				{
+					v = Apply(v, pending.Linear, m, dt);
+					w = Apply(w, pending.Angular, m, dt);
+				}
+				if (body.useGravity) v = Add(v, Mul(gravity, dt));
+				float wLength = Length(w);
+				if (wLength > MaxAngularVelocity) w = Mul(w, MaxAngularVelocity / wLength);
+
+				body.velocity = v;
+				body.angularVelocity = w;
+				info.ContactVelocity = v;
+				if (w.x != 0f || w.y != 0f || w.z != 0f)
+				{
+					body.transform.Rotate(Mul(w, dt * Rad2Deg));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Free bodies move by velocity × deltaTime, in steps no longer than a quarter of their
+		/// thinnest collider, each followed by a push-out, so a fast body does not pass through a
+		/// thin floor.
+		/// </summary>
+		static void Move(float dt)
+		{
+			for (int bi = 0; bi < s_Bodies.Count; bi++)
+			{
+				BodyInfo info = s_Bodies[bi];
+				if (!info.Free) continue;
+				Vector3 d = Mul(info.Body.velocity, dt);
+				float distance = Length(d);
+				if (distance == 0f) continue;
+
+				float thinnest = float.MaxValue;
+				foreach (int i in info.Colliders)
+				{
+					if (s_ColTrigger[i]) continue;
+					thinnest = System.Math.Min(thinnest, System.Math.Min(s_Boxes[i].Ex, System.Math.Min(s_Boxes[i].Ey, s_Boxes[i].Ez)));
+				}
+				int parts = 1;
+				if (thinnest != float.MaxValue)
+				{
+					float longest = System.Math.Max(thinnest * 0.5f, 0.02f);
+					parts = (int)System.Math.Min(System.Math.Ceiling(distance / longest), 50.0);
+					if (parts < 1) parts = 1;
+				}
+				for (int part = 0; part < parts; part++)
+				{
+					// The velocity may have been stopped along an axis by the previous push-out.
+					Vector3 step = part == 0 ? Mul(d, 1f / parts) : Mul(info.Body.velocity, dt / parts);
+					TranslateBy(info, step);
+					if (parts > 1) ResolveBody(bi);
+				}
+			}
+		}
+
+		static void TranslateBy(BodyInfo info, Vector3 d)
+		{
+			if (d.x == 0f && d.y == 0f && d.z == 0f) return;
+			Transform t = info.Body.transform;
+			t.position = Add(t.position, d);
+			foreach (int i in info.Colliders)
+			{
+				s_Boxes[i].Cx += d.x;
+				s_Boxes[i].Cy += d.y;
+				s_Boxes[i].Cz += d.z;
+			}
+		}
+
+		/// <summary>Bodies held by a joint are put at their joint's place.</summary>
+		static void Hold()
+		{
+			foreach (BodyInfo info in s_Bodies)
+			{
+				if (info.Kinematic || info.Joint == null) continue;
+				JointState state = s_Joints[info.Joint];
+				Vector3 position;
+				Vector3 v = new Vector3(0f, 0f, 0f);
+				if (state.HasBody && state.Body != null)
+				{
+					position = Add(state.Body.transform.position, state.Offset);
+					if (!state.Body.isKinematic) v = state.Body.velocity;
+				}
+				else
+				{
+					position = state.Offset;
+				}
+				info.Body.velocity = v;
+				info.Body.angularVelocity = new Vector3(0f, 0f, 0f);
+				info.ContactVelocity = v;
+				TranslateBy(info, Sub(position, info.Body.transform.position));
+			}
+		}
+
+		static Vector3 Apply(Vector3 v, Vector3[] sums, float m, float dt)
+		{
+			v = Add(v, Mul(sums[0], dt / m));
+			v = Add(v, Mul(sums[1], dt));
+			v = Add(v, Mul(sums[2], 1f / m));
+			return Add(v, sums[3]);
+		}
+
+		static void ComputeBoxes()
+		{
+			if (s_Boxes.Length < s_Cols.Count) s_Boxes = new Box[s_Cols.Count * 2];
+			for (int i = 0; i < s_Cols.Count; i++) s_Boxes[i] = BoxOf(s_Cols[i]);
+		}
+
+		static Box BoxOf(Collider collider)
+		{
+			Vector3 center, extents;
+			collider.GetWorldBox(out center, out extents);
+			Box box;
+			box.Cx = center.x; box.Cy = center.y; box.Cz = center.z;
+			box.Ex = extents.x; box.Ey = extents.y; box.Ez = extents.z;
+			return box;
+		}
+
+		static float C(Box b, int axis) { return axis == 0 ? b.Cx : axis == 1 ? b.Cy : b.Cz; }
+
+		static float E(Box b, int axis) { return axis == 0 ? b.Ex : axis == 1 ? b.Ey : b.Ez; }
+
+		/// <summary>Per axis: distance between the boxes (negative: depth of overlap).</summary>
+		static float Gap(Box a, Box b, int axis)
+		{
+			return System.Math.Abs(C(a, axis) - C(b, axis)) - (E(a, axis) + E(b, axis));
+		}
+
+		static void PushOut()
+		{
+			for (int pass = 0; pass < PushPasses; pass++)
+			{
+				bool pushed = false;
+				for (int bi = 0; bi < s_Bodies.Count; bi++)
+				{
+					if (s_Bodies[bi].Free && ResolveBody(bi)) pushed = true;
+				}
+				if (!pushed) break;
+			}
+		}
+
+		/// <summary>Pushes one free body out of every solid collider it overlaps; true when it moved.</summary>
+		static bool ResolveBody(int bi)
+		{
+			BodyInfo info = s_Bodies[bi];
+			bool pushed = false;
+			for (int k = 0; k < info.Colliders.Count; k++)
+			{
+				int ci = info.Colliders[k];
+				if (s_ColTrigger[ci]) continue;
+				for (int cj = 0; cj < s_Cols.Count; cj++)
+				{
+					if (cj == ci || !Overlap(ref s_Boxes[ci], ref s_Boxes[cj], 0f)) continue;
+					if (s_ColTrigger[cj] || s_ColBody[cj] == bi || s_ColObject[cj] == s_ColObject[ci]) continue;
+					if (Resolve(info, ci, cj)) pushed = true;
+				}
+			}
+			return pushed;
+		}
+
+		static bool Resolve(BodyInfo info, int ci, int cj)
+		{
+			Box a = s_Boxes[ci], b = s_Boxes[cj];
+			int axis = -1;
+			float depth = float.MaxValue;
+			for (int ax = 0; ax < 3; ax++)
+			{
+				float d = -Gap(a, b, ax);
+				if (d <= 0f) return false;
+				if (d < depth)
+				{
+					depth = d;
+					axis = ax;
+				}
+			}
+
+			float sign = C(a, axis) >= C(b, axis) ? 1f : -1f;
+			int bj = s_ColBody[cj];
+			BodyInfo other = bj >= 0 && s_Bodies[bj].Free ? s_Bodies[bj] : null;
+			float share = other != null ? other.Mass / (info.Mass + other.Mass) : 1f;
+
+			Translate(info, axis, sign * depth * share);
+			if (other != null) Translate(other, axis, -sign * depth * (1f - share));
+
+			float va = Axis(info.Body.velocity, axis);
+			if (other != null)
+			{
+				float vb = Axis(other.Body.velocity, axis);
+				if ((va - vb) * sign < 0f)
+				{
+					float common = (info.Mass * va + other.Mass * vb) / (info.Mass + other.Mass);
+					info.Body.velocity = WithComponent(info.Body.velocity, axis, common);
+					other.Body.velocity = WithComponent(other.Body.velocity, axis, common);
+				}
+			}
+			else if (va * sign < 0f)
+			{
+				info.Body.velocity = WithComponent(info.Body.velocity, axis, 0f);
+			}
+			return true;
+		}
+
+		static void Translate(BodyInfo info, int axis, float distance)
+		{
+			TranslateBy(info, WithComponent(new Vector3(0f, 0f, 0f), axis, distance));
+		}
+
+		/// <summary>Boxes closer than tolerance on every axis (negative tolerance: overlapping by more).</summary>
+		static bool Overlap(ref Box a, ref Box b, float tolerance)
+		{
+			return System.Math.Abs(a.Cx - b.Cx) - (a.Ex + b.Ex) <= tolerance
+				&& System.Math.Abs(a.Cy - b.Cy) - (a.Ey + b.Ey) <= tolerance
+				&& System.Math.Abs(a.Cz - b.Cz) - (a.Ez + b.Ez) <= tolerance;
+		}
+
+		static List<Pair> FindContacts()
+		{
+			List<Pair> pairs = new List<Pair>();
+			int n = s_Cols.Count;
+
+			// A solid collider of a kinematic body can only pair with these: triggers and the
+			// colliders of non-kinematic bodies.
+			List<int> active = new List<int>();
+			for (int k = 0; k < n; k++)
+			{
+				if (s_ColTrigger[k] || (s_ColBody[k] >= 0 && !s_Bodies[s_ColBody[k]].Kinematic)) active.Add(k);
+			}
+
+			for (int i = 0; i < n; i++)
+			{
+				int bi = s_ColBody[i];
+				if (bi < 0) continue;
+				bool all = s_ColTrigger[i] || !s_Bodies[bi].Kinematic;
+				int count = all ? n : active.Count;
+				for (int k = 0; k < count; k++)
+				{
+					int j = all ? k : active[k];
+					if (j == i) continue;
+					bool trigger = s_ColTrigger[i] || s_ColTrigger[j];
+					if (!Overlap(ref s_Boxes[i], ref s_Boxes[j], trigger ? 0f : Skin)) continue;
+					int bj = s_ColBody[j];
+					// A pair of two bodies is taken from the first collider in scene order.
+					if (bj >= 0 && j < i) continue;
+					if (bj == bi || s_ColObject[i] == s_ColObject[j]) continue;
+					if (!trigger && s_Bodies[bi].Kinematic && (bj < 0 || s_Bodies[bj].Kinematic)) continue;
+
+					Pair pair = new Pair();
+					pair.IndexA = System.Math.Min(i, j);
+					pair.IndexB = System.Math.Max(i, j);
+					pair.A = s_Cols[pair.IndexA];
+					pair.B = s_Cols[pair.IndexB];
+					int sa = Serial(pair.A), sb = Serial(pair.B);
+					pair.Key.Low = System.Math.Min(sa, sb);
+					pair.Key.High = System.Math.Max(sa, sb);
+					pair.Key.Trigger = trigger;
+					pairs.Add(pair);
+				}
+			}
+			pairs.Sort(delegate(Pair x, Pair y)
+			{
+				int c = x.IndexA.CompareTo(y.IndexA);
+				return c != 0 ? c : x.IndexB.CompareTo(y.IndexB);
+			});
+			return pairs;
+		}
+
+		static int Serial(Collider collider)
+		{
+			int serial;
+			if (!s_Serial.TryGetValue(collider, out serial))
+			{
+				serial = ++s_NextSerial;
+				s_Serial.Add(collider, serial);
+			}
+			return serial;
+		}
+
+		static void Dispatch(List<Pair> current)
+		{
+			List<Pair> previous = s_Contacts;
+			s_Contacts = current;
+
+			HashSet<PairKey> now = new HashSet<PairKey>();
+			foreach (Pair pair in current) now.Add(pair.Key);
+			HashSet<PairKey> before = new HashSet<PairKey>();
+			foreach (Pair pair in previous) before.Add(pair.Key);
+
+			for (int phase = 0; phase < 2; phase++)
+			{
+				bool trigger = phase == 0;
+				foreach (Pair pair in previous)
+				{
+					if (pair.Key.Trigger != trigger || now.Contains(pair.Key)) continue;
+					if (!Takes(pair.A) || !Takes(pair.B)) continue;
+					SendExit(pair);
+				}
+				foreach (Pair pair in current)
+				{
+					if (pair.Key.Trigger != trigger) continue;
+					SendTouch(pair, before.Contains(pair.Key) ? "Stay" : "Enter");
+				}
+			}
+		}
+
+		static void SendExit(Pair pair)
+		{
+			if (pair.Key.Trigger)
+			{
+				SendTo(pair.A, "OnTriggerExit", pair.B);
+				SendTo(pair.B, "OnTriggerExit", pair.A);
+				return;
+			}
+			Rigidbody bodyA = pair.A.AttachedBody(), bodyB = pair.B.AttachedBody();
+			Vector3 va = VelocityOf(bodyA), vb = VelocityOf(bodyB);
+			ContactPoint[] none = new ContactPoint[0];
+			SendTo(pair.A, "OnCollisionExit", new Collision(pair.B, bodyB, none, Sub(va, vb)));
+			SendTo(pair.B, "OnCollisionExit", new Collision(pair.A, bodyA, none, Sub(vb, va)));
+		}
+
+		static void SendTouch(Pair pair, string phase)
+		{
+			if (pair.Key.Trigger)
+			{
+				SendTo(pair.A, "OnTrigger" + phase, pair.B);
+				SendTo(pair.B, "OnTrigger" + phase, pair.A);
+				return;
+			}
+			int ba = s_ColBody[pair.IndexA], bb = s_ColBody[pair.IndexB];
+			Rigidbody bodyA = ba >= 0 ? s_Bodies[ba].Body : null;
+			Rigidbody bodyB = bb >= 0 ? s_Bodies[bb].Body : null;
+			Vector3 va = ba >= 0 ? s_Bodies[ba].ContactVelocity : new Vector3(0f, 0f, 0f);
+			Vector3 vb = bb >= 0 ? s_Bodies[bb].ContactVelocity : new Vector3(0f, 0f, 0f);
+			Box boxA = s_Boxes[pair.IndexA], boxB = s_Boxes[pair.IndexB];
+			SendTo(pair.A, "OnCollision" + phase,
+				new Collision(pair.B, bodyB, new ContactPoint[] { Contact(boxA, boxB) }, Sub(va, vb)));
+			SendTo(pair.B, "OnCollision" + phase,
+				new Collision(pair.A, bodyA, new ContactPoint[] { Contact(boxB, boxA) }, Sub(vb, va)));
+		}
+
+		static Vector3 VelocityOf(Rigidbody body)
+		{
+			return body != null ? body.velocity : new Vector3(0f, 0f, 0f);
+		}
+
+		/// <summary>
+		/// The contact axis is the one the boxes overlap least on. The normal points from the other box
+		/// toward the receiver; the point lies on the other's face, in the middle of the shared area.
+		/// </summary>
+		static ContactPoint Contact(Box receiver, Box other)
+		{
+			int axis = 0;
+			float best = Gap(receiver, other, 0);
+			for (int ax = 1; ax < 3; ax++)
+			{
+				float g = Gap(receiver, other, ax);
+				if (g > best)
+				{
+					best = g;
+					axis = ax;
+				}
+			}
+			float sign = C(receiver, axis) >= C(other, axis) ? 1f : -1f;
+			float[] point = new float[3];
+			for (int ax = 0; ax < 3; ax++)
+			{
+				if (ax == axis)
+				{
+					point[ax] = C(other, ax) + sign * E(other, ax);
+				}
+				else
+				{
+					float low = System.Math.Max(C(receiver, ax) - E(receiver, ax), C(other, ax) - E(other, ax));
+					float high = System.Math.Min(C(receiver, ax) + E(receiver, ax), C(other, ax) + E(other, ax));
+					point[ax] = (low + high) * 0.5f;
+				}
+			}
+			Vector3 normal = WithComponent(new Vector3(0f, 0f, 0f), axis, sign);
+			return new ContactPoint(new Vector3(point[0], point[1], point[2]), normal);
+		}
+
+		/// <summary>To the collider's object and, when its Rigidbody sits on an ancestor, to that object too.</summary>
+		static void SendTo(Collider receiver, string method, object arg)
+		{
+			if (receiver == null) return;
+			GameObject own = receiver.gameObject;
+			Rigidbody body = receiver.AttachedBody();
+			Send(own, method, arg);
+			if (body != null && (object)body.gameObject != (object)own) Send(body.gameObject, method, arg);
+		}
+
+		static void Send(GameObject target, string method, object arg)
+		{
+			if (target == null || !target.activeInHierarchy) return;
+			target.SendEngineMessage(method, arg);
+		}
+
+		internal static bool Raycast(Ray ray, float maxDistance, out RaycastHit hitInfo)
+		{
+			hitInfo = new RaycastHit();
+			Collider best = null;
+			float bestDistance = float.PositiveInfinity;
+			Vector3 o = ray.origin, d = ray.direction;
+			foreach (GameObject go in Engine.SceneObjects())
+			{
+				if (go == null || !go.activeInHierarchy) continue;
+				foreach (Collider collider in go.GetComponents<Collider>())
+				{
+					if (collider == null || !collider.enabled) continue;
+					Box box = BoxOf(collider);
+					float enter = float.NegativeInfinity, leave = float.PositiveInfinity;
+					bool miss = false;
+					for (int ax = 0; ax < 3 && !miss; ax++)
+					{
+						float origin = Axis(o, ax), dir = Axis(d, ax);
+						float min = C(box, ax) - E(box, ax), max = C(box, ax) + E(box, ax);
+						if (System.Math.Abs(dir) < 1e-12f)
+						{
+							if (origin < min || origin > max) miss = true;
+							continue;
+						}
+						float t1 = (min - origin) / dir, t2 = (max - origin) / dir;
+						if (t1 > t2)
+						{
+							float swap = t1;
+							t1 = t2;
+							t2 = swap;
+						}
+						if (t1 > enter) enter = t1;
+						if (t2 < leave) leave = t2;
+						if (enter > leave) miss = true;
+					}
+					// Unity does not report a collider that the ray starts inside.
+					if (miss || enter < 0f || enter > maxDistance) continue;
+					if (enter < bestDistance)
+					{
+						bestDistance = enter;
+						best = collider;
+					}
+				}
+			}
+			if (best == null) return false;
+			hitInfo = new RaycastHit(best, ray.GetPoint(bestDistance), bestDistance);
+			return true;
+		}
+
+		static Vector3 Add(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+
+		static Vector3 Sub(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+
+		static Vector3 Mul(Vector3 a, float s) { return new Vector3(a.x * s, a.y * s, a.z * s); }
+
+		static float Length(Vector3 a) { return (float)System.Math.Sqrt(a.x * a.x + a.y * a.y + a.z * a.z); }
+
+		static float Axis(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
+
+		static Vector3 WithComponent(Vector3 v, int axis, float value)
+		{
+			if (axis == 0) v.x = value;
+			else if (axis == 1) v.y = value;
+			else v.z = value;
+			return v;
+		}
+	}
+}

@@ -1,0 +1,53 @@
+// Part of the Unity engine stand-in: UnityEvent and UnityAction (listeners run in the order added).
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	public abstract class UnityEventBase
+	{
+		internal abstract UnityEventBase CopyListeners();
+	}
+
+	public class UnityEvent : UnityEventBase
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+
+		public void Invoke()
+		{
+			foreach (UnityAction a in listeners.ToArray()) a();
+		}
+
+		internal override UnityEventBase CopyListeners()
+		{
+			UnityEvent copy = (UnityEvent)System.Activator.CreateInstance(GetType(), true);
+			copy.listeners.AddRange(listeners);
+			return copy;
+		}
+	}
+
+	public abstract class UnityEvent<T0> : UnityEventBase
+	{
+		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
+		}
+
+		internal override UnityEventBase CopyListeners()
+		{
+			UnityEvent<T0> copy = (UnityEvent<T0>)System.Activator.CreateInstance(GetType(), true);
+			copy.listeners.AddRange(listeners);
+			return copy;
+		}
+	}
+}
