@@ -4,7 +4,7 @@ using Debug = UnityEngine.Debug;
 
 public class Logger : MonoBehaviour
 {
-    public static void Log(string text)
+    public static void Log(string text = "")
     {
         // All three methods do nothing in release builds.
         if(!Debug.isDebugBuild)

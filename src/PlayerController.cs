@@ -88,7 +88,7 @@ public class PlayerController : MonoBehaviour
 
         followCameraController.enabled = true;
         followCameraController.SetCameraPos(2f, 7.5f, 60f);
-        followCameraController.DisableFollowX();
+        followCameraController.DisableFollowX(0);
 
         girlTextureSwitcher.SetDefulat();
     }

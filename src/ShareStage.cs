@@ -202,7 +202,7 @@ public class ShareStage : MonoBehaviour
     
     private string GetHashText()
     {
-        int date = UNIXDateUtil.GetUnixTime( DateTime.Now );
+        long date = UNIXDateUtil.GetUnixTime( DateTime.Now );
         string hashText = date.ToString();
         return hashText;
     }

@@ -227,7 +227,7 @@ public class ViewController : MonoBehaviour
             return;
         }
 
-        if(GetStageMode() == ModeSelector.Mode.ACT_MODE)
+        if(GetStageMode() == ModeSelector.Mode.STAGE_MODE)
         {
             timeKeeper.SetEnabled(true);
             timeKeeper.StartTimeCountup();
