@@ -92,9 +92,10 @@ public class TimeKeeper : BaseView {
 	}
 
 	/// <summary>
-	/// Only the running time is resized here; the best time keeps its old layout.
+	/// Both the running time and the best time are resized here.
 	/// </summary>
 	void OnScreenSizeChanged() {
 		timeText.Resize();
+		oldTimeText.Resize();
 	}
 }
