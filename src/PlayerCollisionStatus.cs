@@ -67,7 +67,7 @@ public class PlayerCollisionStatus : CollisionStatus
 
     public void SetToIsTopCollision_ByRoller(float inDistance)
     {
-        isBarrel = SetToCollisionFlag(inDistance, SetToIsTopCollision);
+        isRoller = SetToCollisionFlag(inDistance, SetToIsTopCollision);
     }
 
     /// <summary>
