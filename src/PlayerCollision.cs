@@ -148,6 +148,7 @@ public class PlayerCollision : MonoBehaviour {
 
 	public void ClearCollisions() {
 		playerStatusUpdater.ClearCollisions ();
+		collisionInvisibleFloor.Cancel_OnInvisibleCallback();
 	}
 	
 	public void ApplyNotCollision(GameObject obj) {

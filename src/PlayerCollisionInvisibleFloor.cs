@@ -73,9 +73,9 @@ public class PlayerCollisionInvisibleFloor : MonoBehaviour {
 	
 	public void Cancel_OnInvisibleCallback() {
 		
-		// Each recorded floor must still have an InvisibleFloor component. A floor destroyed in
-		// the meantime would fail here.
+		// A floor destroyed in the meantime is skipped.
 		foreach(GameObject obj in collisionInvisibleFloors.Values) {
+			if(obj == null) continue;
 			InvisibleFloor invis = obj.gameObject.GetComponent<InvisibleFloor>();
 			invis.Set_OnInvisibleCallback(null);
 		}
