@@ -27,7 +27,9 @@ public class StageGenerator : SinglePrefabGenerator {
 		// 全体のプレハブの生成
 		SetSinglePrefab(PrefabUtil.LoadResource(path));
 		// Clouds go over a 150-unit height, from x -5 to 55, six per row, on every second unit.
-		CreateInstance(Vector3.zero);
+		GameObject stage = CreateInstance(Vector3.zero);
+		// Parts start as they do in editor test play.
+		foreach(Transform part in stage.transform) ComponentEnabler.EnableComponentByType(part.gameObject);
 
 		// 雲の生成
 		cloudGenerator.Generate(150, -5f, 55f, 6);
