@@ -13,11 +13,7 @@ public class DragDifference : MonoBehaviour
         DRAGGING,
     }
 
-    /// <summary>
-    /// Starts in NONE, and only IDLE and DRAGGING have transitions, so with no other code setting
-    /// step, DoDrag never leaves NONE and always returns zero.
-    /// </summary>
-    STEP step = STEP.NONE;
+    STEP step = STEP.IDLE;
     STEP stepNext = STEP.NONE;
 
     bool isDrag = false;
