@@ -306,7 +306,7 @@ public class StageEditor : MonoBehaviour
     public void EndEditGame()
     {
         // スイッチを削除
-        GameObject switchObject = GameObject.Find( "/StageEditor/StageRoot/SwitchFollowCameraOn(Clone)" );
+        GameObject switchObject = GameObject.Find( "/StageEditor/StageRoot/SwitchFollowCameraOn" );
         Destroy( switchObject );
         
         
