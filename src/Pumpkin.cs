@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// A hopping enemy. Each time it lands it jumps again, up at VerticalSpeed and sideways at
+/// HorizontalSpeed; running into something at its side turns it around. It does nothing while
+/// disabled.
+/// </summary>
+public class Pumpkin : MonoBehaviour {
+
+	[SerializeField] float verticalSpeed = 8f;
+	[SerializeField] float horizontalSpeed = 2f;
+
+	private bool isInit = false;
+	private Rigidbody body;
+	private float direction = 1f;
+
+	void Start () {
+		Init();
+	}
+
+	/// <summary>
+	/// Runs once; later calls do nothing, so values set after the first call are kept.
+	/// </summary>
+	public void Init() {
+		if(isInit) return;
+		isInit = true;
+
+		body = rigidbody;
+	}
+
+	// Collision messages reach disabled behaviours too.
+	void OnCollisionEnter(Collision collision) {
+		if(!enabled) return;
+
+		Bounds own = collider.bounds;
+		Bounds other = collision.collider.bounds;
+
+		if(other.center.y + other.extents.y < own.center.y) {
+			// Landed on something: hop again.
+			body.velocity = new Vector3(direction * horizontalSpeed, verticalSpeed, 0);
+		} else {
+			// Something at the side: head away from it.
+			direction = (other.center.x < own.center.x) ? 1f : -1f;
+		}
+	}
+
+	public float VerticalSpeed {
+		get { return verticalSpeed; }
+		set { verticalSpeed = value; }
+	}
+
+	public float HorizontalSpeed {
+		get { return horizontalSpeed; }
+		set { horizontalSpeed = value; }
+	}
+}
