@@ -54,7 +54,7 @@ public static class Program
 	/// <summary>
 	/// Runs one command line; false on "quit".
 	/// </summary>
-	static bool Run(string line)
+	public static bool Run(string line)
 	{
 		int comment = line.IndexOf('#');
 		if (comment >= 0) {

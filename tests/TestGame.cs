@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one process-wide scene, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game's scene as the Launcher does, with a save folder of its own, and drives it
+/// with the Launcher's typed commands.
+/// </summary>
+public static class TestGame
+{
+	public static string DataPath;
+
+	/// <summary>
+	/// A fresh scene; keepData starts it over the previous test's saved data (a restart).
+	/// </summary>
+	public static void Start(bool keepData = false)
+	{
+		if (!keepData || DataPath == null) {
+			DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		}
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+		Engine.Reset();
+		Scene.Build();
+		Engine.Step(5);
+	}
+
+	public static void Run(params string[] commands)
+	{
+		foreach (string command in commands) {
+			Program.Run(command);
+		}
+	}
+
+	public static bool Logged(string text)
+	{
+		return Engine.Log.Exists(line => line.Contains(text));
+	}
+
+	public static T Get<T>(string path) where T : Component
+	{
+		GameObject obj = Scene.Find(path);
+		Assert.True(obj != null, "no object at " + path);
+		return obj.GetComponent<T>();
+	}
+}
