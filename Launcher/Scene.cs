@@ -81,7 +81,7 @@ public static class Scene
 		AddButton(tool, "Delete", editor.ChangeMode_Delete);
 		AddButton(tool, "Zoom in", editor.ChangeMode_ZoomIn);
 		AddButton(tool, "Zoom out", editor.ChangeMode_ZoomOut);
-		AddButton(tool, "Back", editor.Show_MainPanel);
+		AddButton(tool, "Back", editor.ChangeMode_MoveCamera);
 
 		GameObject parts = Child(canvas, "PartsPanel");
 		Child(parts, "ContentsPanel");
