@@ -228,6 +228,10 @@ public static class Program
 			if (text != null) {
 				Console.WriteLine("Text " + Scene.PathOf(obj) + ": " + text.text);
 			}
+			InputField field = obj.GetComponent<InputField>();
+			if (field != null) {
+				Console.WriteLine("InputField " + Scene.PathOf(obj) + ": " + field.text);
+			}
 		}
 		foreach (string record in Engine.GuiRecords) {
 			Console.WriteLine("GUI " + record);
