@@ -96,6 +96,8 @@ namespace UnityEngine
 		{
 			Time.BeginFrame();
 			Input.BeginFrame();
+			// Destroys asked for between frames (by the host's commands) end with the frame before.
+			RunDestroys();
 			RunStarts();
 			CallAll(m => m.fixedUpdate);
 			PhysicsWorld.Step(Time.deltaTime);
