@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Engine.Step calls Step(Time.deltaTime) once per frame right after FixedUpdate; Engine.Reset calls Reset().
-	/// Colliders are world axis-aligned boxes (rotation ignored). One step:
+	/// Colliders are world axis-aligned boxes (a box collider's around its turned box). One step:
 	/// 1. forces collected by AddForce/AddTorque, then gravity, change the velocity of every free body
 	///    (non-kinematic, no joint), which moves by velocity × deltaTime (a fast one in parts, each
 	///    followed by a push-out, so it cannot pass through a thin collider);
@@ -208,8 +208,10 @@ namespace UnityEngine
 				Rigidbody body = null;
 				colliders.Clear();
 				joints.Clear();
-				foreach (Component c in go.GetComponents<Component>())
+				// The list itself, not a copy: this runs for every object each step.
+				foreach (Component c in go.components)
 				{
+					if (c.destroyed) continue;
 					if (c is Collider) colliders.Add((Collider)c);
 					else if (c is Rigidbody) { if (body == null) body = (Rigidbody)c; }
 					else if (c is Joint) joints.Add((Joint)c);
