@@ -19,7 +19,7 @@ namespace UnityEngine
 			set { m_IsTrigger = value; }
 		}
 
-		/// <summary>World-space axis-aligned box; rotation is ignored.</summary>
+		/// <summary>World-space axis-aligned box (around a box collider as turned).</summary>
 		public Bounds bounds
 		{
 			get
