@@ -112,6 +112,7 @@ public class PlayerStatusUpdater : MonoBehaviour
     public void ClearCollisions()
     {
         collisions.Clear();
+        grabController.IsGrabbing = false;
     }
 
     /// <summary>
