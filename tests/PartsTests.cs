@@ -109,16 +109,16 @@ public class PartsTests
 	public void CycloneLaunchesHerAlongItsForceAndTurnsHerThatWay()
 	{
 		GameObject stage = Stage(3, 2);
-		// ForceX as its info panel sets it; the zone is put over her.
+		// The stage's ForceY 10 and a ForceX as its info panel sets it; the zone is put over her.
 		Cyclone cyclone = Put<Cyclone>(stage, "Cyclone", 0.2f, 1.8f);
-		cyclone.ForceX = -10;
+		cyclone.ForceX = -15;
 		Jump jump = Player.GetComponent<Jump>();
 		Assert.True(jump.HorizontalSpeed > 0);
 
 		TestGame.Run("frames 3");
 		Assert.True(TestGame.Logged("magic-wind01"));
 		Vector3 v = Player.rigidbody.velocity;
-		Assert.True(v.x < -9f && v.y > 15f, "velocity " + v);
+		Assert.True(v.x < -14f && v.y > 8f, "velocity " + v);
 		Assert.True(jump.HorizontalSpeed < 0);
 	}
 
@@ -126,7 +126,7 @@ public class PartsTests
 	public void SpikeBallTurnsAtItsLastPointAndHurtsHer()
 	{
 		GameObject stage = Stage(3, 3);
-		// IsTurn, Speed 1, points at y 7.5 and 10.5; it starts at 9 heading for the first.
+		// IsTurn, Speed 1, points at y 6.75 and 9.75; it starts at 8.25 heading for the first.
 		Transform ball = stage.transform.Find("SpikeBall");
 		float[] ys = new float[400];
 		for (int i = 0; i < ys.Length; i++) {
@@ -134,10 +134,10 @@ public class PartsTests
 			ys[i] = ball.position.y;
 		}
 		int high = System.Array.IndexOf(ys, ys.Take(300).Max());
-		Assert.InRange(ys.Take(150).Min(), 7.45f, 7.55f);
-		Assert.InRange(ys[high], 10.45f, 10.55f);
+		Assert.InRange(ys.Take(150).Min(), 6.7f, 6.8f);
+		Assert.InRange(ys[high], 9.7f, 9.8f);
 		// Turned back at the last point, it is on its way down again.
-		Assert.InRange(ys[399], 7.6f, 9f);
+		Assert.InRange(ys[399], 6.85f, 8.25f);
 
 		ball.position = Player.transform.position;
 		TestGame.Run("frames 2");
@@ -149,7 +149,7 @@ public class PartsTests
 	{
 		GameObject stage = Stage(2, 3);
 		Assert.NotNull(stage.transform.Find("Coin"));
-		TestGame.Run("button Jump down", "frames 12", "button Jump up", "frames 30",
+		TestGame.Run("frames 20", "button Jump down", "frames 12", "button Jump up", "frames 30",
 			"button Jump down", "frames 12", "button Jump up", "frames 30");
 		Assert.True(TestGame.Logged("coin05"));
 		Assert.Null(stage.transform.Find("Coin"));

@@ -106,7 +106,7 @@ public class StageModeTests
 	public void HitEndsInFailedWithRetry()
 	{
 		ToStageSelect(true);
-		TestGame.Run(StageButton(3), "frames 10");
+		TestGame.Run(StageButton(3), "frames 20");
 		Jump();
 		TestGame.Run("frames 30");
 		Jump();
@@ -121,16 +121,19 @@ public class StageModeTests
 	[Fact]
 	public void RetryRestartsFromTheSpawnPoint()
 	{
-		// Act 2 stage 1: right wall, then into the torch.
+		// Stage 3: right wall, then into the spike; she falls, slides to a wall and grabs it.
 		ToStageSelect(true);
-		TestGame.Run("click 546 774", "frames 5", StageButton(1), "frames 10");
+		TestGame.Run(StageButton(3), "frames 20");
 		Jump();
 		TestGame.Run("frames 30");
 		Jump();
-		TestGame.Run("frames 150", RESULT_RETRY, "frames 120");
-		Assert.Equal("0,1.5", Player());
+		TestGame.Run("frames 150");
+		Assert.True(Scene.Find("/Player").GetComponent<GrabController>().IsGrabbing);
+		TestGame.Run(RESULT_RETRY, "frames 130");
+		// She drops from the spawn point onto the floor, as in endless mode, and lands there.
+		Assert.Equal("0,0.75", Player());
 		Assert.Contains("top_small", Shown());
-		Assert.Contains("0.20 sec", Shown());
+		Assert.Contains("0.40 sec", Shown());
 		Assert.DoesNotContain("retry", Shown());
 		Assert.NotNull(Scene.Find("/StageGenerator/StageGenerator/Stage/Goal"));
 		Jump();
@@ -142,7 +145,7 @@ public class StageModeTests
 	public void StageReturnsToSelectAndTopToTitle()
 	{
 		ToStageSelect();
-		TestGame.Run(StageButton(1), "frames 5");
+		TestGame.Run(StageButton(1), "frames 20");
 		Jump();
 		TestGame.Run("frames 120", RESULT_STAGE, "frames 5");
 		Assert.Contains("stage_02", Shown());
@@ -153,7 +156,7 @@ public class StageModeTests
 		TestGame.Run(StageButton(2), "frames 5", "click 560 830", "frames 5");
 		Assert.Contains("start", Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/StageGenerator/StageGenerator")));
-		TestGame.Run("click 320 110", "frames 5", "click 320 730", "frames 5", StageButton(1), "frames 5");
+		TestGame.Run("click 320 110", "frames 5", "click 320 730", "frames 5", StageButton(1), "frames 20");
 		Jump();
 		TestGame.Run("frames 120", RESULT_TOP, "frames 5");
 		Assert.Contains("start", Shown());
@@ -165,7 +168,7 @@ public class StageModeTests
 	{
 		// A fail, however fast, records nothing.
 		ToStageSelect(true);
-		TestGame.Run(StageButton(3), "frames 5");
+		TestGame.Run(StageButton(3), "frames 20");
 		Jump();
 		TestGame.Run("frames 30");
 		Jump();
@@ -174,7 +177,7 @@ public class StageModeTests
 
 		// The same clear again takes exactly the same time: no record the second time.
 		for (int run = 0; run < 2; run++) {
-			TestGame.Run(StageButton(1), "frames 5");
+			TestGame.Run(StageButton(1), "frames 20");
 			Jump();
 			TestGame.Run("frames 120");
 			Assert.Equal(run == 0, TestGame.Get<ResultForStageMode>("/ViewController").IsNewRecord);
