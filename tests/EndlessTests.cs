@@ -43,23 +43,6 @@ public class EndlessTests
 		return Gen<T>().CreateInstance(new Vector3(x, y, 0));
 	}
 
-	static List<string> Shown()
-	{
-		List<string> shown = new List<string>();
-		Collect(Scene.Find("/ViewController"), shown);
-		return shown;
-	}
-
-	static void Collect(GameObject obj, List<string> shown)
-	{
-		if (!obj.activeInHierarchy) return;
-		GUITexture texture = obj.GetComponent<GUITexture>();
-		if (texture != null && texture.texture != null) shown.Add(texture.texture.name);
-		GUIText text = obj.GetComponent<GUIText>();
-		if (text != null) shown.Add(text.text);
-		foreach (GameObject child in Scene.Children(obj)) Collect(child, shown);
-	}
-
 	static string Face()
 	{
 		return TestGame.Get<MeshRenderer>("/Player/girl/girl").material.mainTexture.name;
@@ -69,7 +52,7 @@ public class EndlessTests
 	public void EndlessStartsWithTheHudAndHerOnTheFloor()
 	{
 		ToEndless();
-		List<string> shown = Shown();
+		List<string> shown = TestGame.Shown();
 		Assert.Contains("SCORE : 0.75 m", shown);
 		Assert.Contains("HEART : 0", shown);
 		Assert.Contains("top_small", shown);
@@ -88,7 +71,7 @@ public class EndlessTests
 		Assert.Equal(-15f, jump.GetHorizontalSpeed());
 		float y = Player.transform.position.y;
 		Assert.True(y > 0.75f);
-		Assert.Contains("SCORE : " + y.ToString("F2") + " m", Shown());
+		Assert.Contains("SCORE : " + y.ToString("F2") + " m", TestGame.Shown());
 
 		TestGame.Run(SKY, "frames 20");
 		Assert.Equal(-2f, Player.transform.position.x, 2);
@@ -119,12 +102,12 @@ public class EndlessTests
 		Assert.True(TestGame.Logged("Sound: hit02"));
 		Assert.True(TestGame.Logged("Sound: kya"));
 		Assert.Equal("komari", Face());
-		Assert.DoesNotContain("SCORE : 0.75 m", Shown());
+		Assert.DoesNotContain("SCORE : 0.75 m", TestGame.Shown());
 		TestGame.Run("frames 90");
 		Assert.True(TestGame.Logged("Sound: falling02"));
-		Assert.DoesNotContain("retry", Shown());
+		Assert.DoesNotContain("retry", TestGame.Shown());
 		TestGame.Run("frames 10");
-		List<string> shown = Shown();
+		List<string> shown = TestGame.Shown();
 		Assert.Contains("1", shown);
 		Assert.Contains("0.75 m", shown);
 		Assert.Contains("retry", shown);
@@ -141,7 +124,7 @@ public class EndlessTests
 		Place<PrickleGenerator>(0.75f, 0.75f);
 		TestGame.Run("frames 110");
 		Assert.True(TestGame.Logged("Sound: hit02"));
-		Assert.Contains("Out of rank", Shown());
+		Assert.Contains("Out of rank", TestGame.Shown());
 		Assert.Equal("9,9,9,9,9,9,9,9,9,9", PlayerPrefs.GetString("ranking"));
 	}
 
@@ -152,12 +135,12 @@ public class EndlessTests
 		GameObject sweet = Gen<SweetGenerator>().CreateInstance(PrefabUtil.LoadResource("Sweet/Cake"), new Vector3(0.5f, 0.75f, 0));
 		TestGame.Run("frames 3");
 		Assert.True(sweet == null);
-		Assert.Contains("HEART : 1", Shown());
+		Assert.Contains("HEART : 1", TestGame.Shown());
 		Place<BatGenerator>(0, 1.5f);
 		TestGame.Run("frames 5");
 
 		ToEndless(true);
-		Assert.Contains("HEART : 1", Shown());
+		Assert.Contains("HEART : 1", TestGame.Shown());
 	}
 
 	[Fact]
@@ -169,10 +152,10 @@ public class EndlessTests
 		Object.Destroy(bat);
 		TestGame.Run(RETRY, "frames 5");
 		Assert.Equal("warai", Face());
-		Assert.DoesNotContain("retry", Shown());
+		Assert.DoesNotContain("retry", TestGame.Shown());
 		TestGame.Run("frames 140");
 		Assert.Equal(new Vector3(0, 0.75f, 0), Player.transform.position);
-		Assert.Contains("SCORE : 0.75 m", Shown());
+		Assert.Contains("SCORE : 0.75 m", TestGame.Shown());
 		TestGame.Run(SKY, "frames 20");
 		Assert.True(TestGame.Get<GrabController>("/Player").IsGrabbing);
 	}
@@ -182,14 +165,14 @@ public class EndlessTests
 	{
 		ToEndless();
 		TestGame.Run(SMALL_TOP, "frames 5");
-		Assert.Contains("start", Shown());
+		Assert.Contains("start", TestGame.Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/EndlessStageGenerator/WallBuilder")));
 		Assert.Null(Scene.Find("/EndlessStageGenerator/Activator"));
 
 		TestGame.Run("click 320 110", "frames 5", "click 320 570", "frames 30");
 		Place<BatGenerator>(0, 1.5f);
 		TestGame.Run("frames 110", RESULT_TOP, "frames 5");
-		Assert.Contains("start", Shown());
+		Assert.Contains("start", TestGame.Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/EndlessStageGenerator/BatGenerator")));
 	}
 

@@ -36,26 +36,6 @@ public class StageModeTests
 		TestGame.Run("button Jump down", "frames " + holdFrames, "button Jump up");
 	}
 
-	/// <summary>
-	/// The shown GUITexture names and GUIText texts under the views.
-	/// </summary>
-	static List<string> Shown()
-	{
-		List<string> shown = new List<string>();
-		Collect(Scene.Find("/ViewController"), shown);
-		return shown;
-	}
-
-	static void Collect(GameObject obj, List<string> shown)
-	{
-		if (!obj.activeInHierarchy) return;
-		GUITexture texture = obj.GetComponent<GUITexture>();
-		if (texture != null && texture.texture != null) shown.Add(texture.texture.name);
-		GUIText text = obj.GetComponent<GUIText>();
-		if (text != null) shown.Add(text.text);
-		foreach (GameObject child in Scene.Children(obj)) Collect(child, shown);
-	}
-
 	static string Player()
 	{
 		Vector3 p = Scene.Find("/Player").transform.position;
@@ -74,20 +54,20 @@ public class StageModeTests
 	{
 		ToStageSelect();
 		TestGame.Run(StageButton(1), "frames 10");
-		Assert.Contains("0.22 sec", Shown());
-		Assert.Contains("999.99 sec", Shown());
-		Assert.Contains("top_small", Shown());
+		Assert.Contains("0.22 sec", TestGame.Shown());
+		Assert.Contains("999.99 sec", TestGame.Shown());
+		Assert.Contains("top_small", TestGame.Shown());
 
 		Jump();
 		TestGame.Run("frames 20");
 		Assert.True(Scene.Find("/StageGenerator/StageGenerator/Stage/Goal/Cat").GetComponent<Animator>().GetBool("yeah"));
 		Assert.True(Scene.Find("/Player/girl").GetComponent<Animator>().GetBool("yeah"));
 		Assert.Equal(1.5f, Scene.Find("/Main Camera").transform.position.x);
-		Assert.DoesNotContain("CLEAR", string.Join("|", Shown()));
+		Assert.DoesNotContain("CLEAR", string.Join("|", TestGame.Shown()));
 
 		TestGame.Run("frames 90");
-		Assert.Contains("STAGE 01\nCLEAR", Shown());
-		Assert.DoesNotContain("retry", Shown());
+		Assert.Contains("STAGE 01\nCLEAR", TestGame.Shown());
+		Assert.DoesNotContain("retry", TestGame.Shown());
 		Assert.True(TestGame.Logged("Sound: jingle") && TestGame.Logged("Sound: stage_clear"));
 		Assert.True(TestGame.Get<ParticleSystem>("/Star").isPlaying);
 		TestGame.Run("frames 150");
@@ -96,10 +76,10 @@ public class StageModeTests
 		// The record and the opened stage 2 are kept after a restart.
 		TestGame.Start(true);
 		TestGame.Run("frames 20", "click 320 110", "frames 5", "click 320 730", "frames 5");
-		Assert.Contains("stage_02", Shown());
-		Assert.Contains("Nikukyu_pink", Shown());
+		Assert.Contains("stage_02", TestGame.Shown());
+		Assert.Contains("Nikukyu_pink", TestGame.Shown());
 		TestGame.Run(StageButton(1), "frames 5");
-		Assert.Contains("0.28 sec", Shown());
+		Assert.Contains("0.28 sec", TestGame.Shown());
 	}
 
 	[Fact]
@@ -113,8 +93,8 @@ public class StageModeTests
 		TestGame.Run("frames 20");
 		Assert.True(TestGame.Logged("Sound: hit02"));
 		TestGame.Run("frames 100");
-		Assert.Contains("STAGE 03\nFAILED", Shown());
-		Assert.Contains("retry", Shown());
+		Assert.Contains("STAGE 03\nFAILED", TestGame.Shown());
+		Assert.Contains("retry", TestGame.Shown());
 		Assert.False(TestGame.Logged("Sound: stage_clear"));
 	}
 
@@ -132,9 +112,9 @@ public class StageModeTests
 		TestGame.Run(RESULT_RETRY, "frames 130");
 		// She drops from the spawn point onto the floor, as in endless mode, and lands there.
 		Assert.Equal("0,0.75", Player());
-		Assert.Contains("top_small", Shown());
-		Assert.Contains("0.40 sec", Shown());
-		Assert.DoesNotContain("retry", Shown());
+		Assert.Contains("top_small", TestGame.Shown());
+		Assert.Contains("0.40 sec", TestGame.Shown());
+		Assert.DoesNotContain("retry", TestGame.Shown());
 		Assert.NotNull(Scene.Find("/StageGenerator/StageGenerator/Stage/Goal"));
 		Jump();
 		TestGame.Run("frames 10");
@@ -148,18 +128,18 @@ public class StageModeTests
 		TestGame.Run(StageButton(1), "frames 20");
 		Jump();
 		TestGame.Run("frames 120", RESULT_STAGE, "frames 5");
-		Assert.Contains("stage_02", Shown());
-		Assert.Contains("Nikukyu_pink", Shown());
+		Assert.Contains("stage_02", TestGame.Shown());
+		Assert.Contains("Nikukyu_pink", TestGame.Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/StageGenerator/StageGenerator")));
 
 		// Top on the result, and the small top button in play, return to the title.
 		TestGame.Run(StageButton(2), "frames 5", "click 560 830", "frames 5");
-		Assert.Contains("start", Shown());
+		Assert.Contains("start", TestGame.Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/StageGenerator/StageGenerator")));
 		TestGame.Run("click 320 110", "frames 5", "click 320 730", "frames 5", StageButton(1), "frames 20");
 		Jump();
 		TestGame.Run("frames 120", RESULT_TOP, "frames 5");
-		Assert.Contains("start", Shown());
+		Assert.Contains("start", TestGame.Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/StageGenerator/StageGenerator")));
 	}
 
@@ -173,7 +153,7 @@ public class StageModeTests
 		TestGame.Run("frames 30");
 		Jump();
 		TestGame.Run("frames 130", RESULT_STAGE, "frames 5");
-		Assert.DoesNotContain("Nikukyu_pink", Shown());
+		Assert.DoesNotContain("Nikukyu_pink", TestGame.Shown());
 
 		// The same clear again takes exactly the same time: no record the second time.
 		for (int run = 0; run < 2; run++) {
@@ -192,9 +172,9 @@ public class StageModeTests
 		TestGame.Run(StageButton(12), "frames 5");
 		Scene.Find("/Referee").SendMessage("Goal");
 		TestGame.Run("frames 110", RESULT_STAGE, "frames 5", "click 546 774", "frames 5");
-		Assert.Contains("Act 02", Shown());
-		Assert.Contains("stage_01", Shown());
-		Assert.DoesNotContain("stage_02", Shown());
+		Assert.Contains("Act 02", TestGame.Shown());
+		Assert.Contains("stage_01", TestGame.Shown());
+		Assert.DoesNotContain("stage_02", TestGame.Shown());
 	}
 
 	[Fact]

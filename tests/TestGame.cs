@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -45,5 +46,25 @@ public static class TestGame
 		GameObject obj = Scene.Find(path);
 		Assert.True(obj != null, "no object at " + path);
 		return obj.GetComponent<T>();
+	}
+
+	/// <summary>
+	/// The shown GUITexture names and GUIText texts under the views.
+	/// </summary>
+	public static List<string> Shown()
+	{
+		List<string> shown = new List<string>();
+		Collect(Scene.Find("/ViewController"), shown);
+		return shown;
+	}
+
+	static void Collect(GameObject obj, List<string> shown)
+	{
+		if (!obj.activeInHierarchy) return;
+		GUITexture texture = obj.GetComponent<GUITexture>();
+		if (texture != null && texture.texture != null) shown.Add(texture.texture.name);
+		GUIText text = obj.GetComponent<GUIText>();
+		if (text != null) shown.Add(text.text);
+		foreach (GameObject child in Scene.Children(obj)) Collect(child, shown);
 	}
 }
