@@ -1,7 +1,7 @@
 // Part of the Unity engine stand-in: Collider, the base of the plain axis-aligned box colliders.
 namespace UnityEngine
 {
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		bool m_Enabled = true;
 		bool m_IsTrigger;
@@ -20,15 +20,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>World-space axis-aligned box (around a box collider as turned).</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				Vector3 center, extents;
-				GetWorldBox(out center, out extents);
-				return new Bounds(center, new Vector3(extents.x * 2f, extents.y * 2f, extents.z * 2f));
-			}
-		}
+		public abstract Bounds bounds { get; }
 
 		/// <summary>The Rigidbody on this object or, failing that, on its nearest ancestor.</summary>
 		internal Rigidbody AttachedBody()
@@ -39,19 +31,6 @@ namespace UnityEngine
 				if (body != null) return body;
 			}
 			return null;
-		}
-
-		internal virtual void GetWorldBox(out Vector3 center, out Vector3 extents)
-		{
-			center = transform.position;
-			extents = new Vector3(0f, 0f, 0f);
-		}
-
-		internal static Vector3 ScaledOffset(Vector3 position, Vector3 localCenter, Vector3 scale)
-		{
-			return new Vector3(position.x + localCenter.x * scale.x,
-							   position.y + localCenter.y * scale.y,
-							   position.z + localCenter.z * scale.z);
 		}
 	}
 }

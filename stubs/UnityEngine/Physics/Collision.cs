@@ -6,14 +6,12 @@ namespace UnityEngine
 		Collider m_Collider;
 		Rigidbody m_Rigidbody;
 		ContactPoint[] m_Contacts;
-		Vector3 m_RelativeVelocity;
 
-		internal Collision(Collider collider, Rigidbody rigidbody, ContactPoint[] contacts, Vector3 relativeVelocity)
+		internal Collision(Collider collider, Rigidbody rigidbody, ContactPoint[] contacts)
 		{
 			m_Collider = collider;
 			m_Rigidbody = rigidbody;
 			m_Contacts = contacts;
-			m_RelativeVelocity = relativeVelocity;
 		}
 
 		/// <summary>The other side's collider.</summary>
@@ -27,8 +25,5 @@ namespace UnityEngine
 
 		/// <summary>One point while touching; empty in OnCollisionExit.</summary>
 		public ContactPoint[] contacts { get { return m_Contacts; } }
-
-		/// <summary>The receiver's velocity minus the other side's.</summary>
-		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
 	}
 }

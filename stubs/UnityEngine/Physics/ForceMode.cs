@@ -1,11 +1,9 @@
-// Part of the Unity engine stand-in: ForceMode, how Rigidbody.AddForce/AddTorque read their vector.
+// Part of the Unity engine stand-in: ForceMode, how Rigidbody.AddForce reads its vector.
 namespace UnityEngine
 {
 	public enum ForceMode
 	{
 		Force = 0,
-		Acceleration = 5,
-		Impulse = 1,
-		VelocityChange = 2
+		Impulse = 1
 	}
 }

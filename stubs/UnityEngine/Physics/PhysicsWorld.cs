@@ -6,15 +6,15 @@ namespace UnityEngine
 	/// <summary>
 	/// Engine.Step calls Step(Time.deltaTime) once per frame right after FixedUpdate; Engine.Reset calls Reset().
 	/// Colliders are world axis-aligned boxes (a box collider's around its turned box). One step:
-	/// 1. forces collected by AddForce/AddTorque, then gravity, change the velocity of every free body
+	/// 1. forces collected by AddForce, then gravity, change the velocity of every free body
 	///    (non-kinematic, no joint), which moves by velocity × deltaTime (a fast one in parts, each
 	///    followed by a push-out, so it cannot pass through a thin collider);
-	/// 2. a body with a Joint is put back at its offset from connectedBody (taken at the first step
+	/// 2. a body with a FixedJoint is put back at its offset from connectedBody (taken at the first step
 	///    that saw the joint) and given that body's velocity, or held in place with zero velocity when
 	///    connectedBody is null (or destroyed);
 	/// 3. free bodies overlapping a solid collider of another object are pushed out along the axis of
 	///    least penetration and lose their velocity along it when moving into the other (two free
-	///    bodies share the push by mass);
+	///    bodies share the push equally);
 	/// 4. contact messages, triggers first then collisions, each as Exits, then Enters/Stays, in scene
 	///    order. Solid pairs touch within Skin, trigger pairs when their boxes overlap or touch.
 	/// A pair needs a Rigidbody on one side (for solid pairs a non-kinematic one), as in Unity's
@@ -24,20 +24,15 @@ namespace UnityEngine
 	internal static class PhysicsWorld
 	{
 		/// <summary>Solid pairs this close still touch, so a resting or held body keeps its contact.</summary>
-		internal const float Skin = 0.01f;
+		const float Skin = 0.01f;
 
 		const int PushPasses = 4;
 
-		/// <summary>Unity's default Rigidbody.maxAngularVelocity (radians per second).</summary>
-		const float MaxAngularVelocity = 7f;
-
-		const float Rad2Deg = 57.29578f;
+		static readonly Vector3 Gravity = new Vector3(0f, -9.81f, 0f);
 
 		sealed class Pending
 		{
-			// Indexed by ModeIndex: Force, Acceleration, Impulse, VelocityChange.
-			public readonly Vector3[] Linear = new Vector3[4];
-			public readonly Vector3[] Angular = new Vector3[4];
+			public Vector3 Force, Impulse;
 		}
 
 		sealed class JointState
@@ -51,54 +46,24 @@ namespace UnityEngine
 		{
 			public Rigidbody Body;
 			public bool Kinematic;
-			public Joint Joint;
-			public float Mass;
-			public Vector3 ContactVelocity;
+			public FixedJoint Joint;
 			public readonly List<int> Colliders = new List<int>();
 
 			public bool Free { get { return !Kinematic && Joint == null; } }
-		}
-
-		struct Box
-		{
-			public float Cx, Cy, Cz, Ex, Ey, Ez;
-		}
-
-		struct PairKey : System.IEquatable<PairKey>
-		{
-			public int Low, High;
-			public bool Trigger;
-
-			public bool Equals(PairKey other)
-			{
-				return Low == other.Low && High == other.High && Trigger == other.Trigger;
-			}
-
-			public override bool Equals(object obj)
-			{
-				return obj is PairKey && Equals((PairKey)obj);
-			}
-
-			public override int GetHashCode()
-			{
-				return (Low * 397) ^ High ^ (Trigger ? 0x40000000 : 0);
-			}
 		}
 
 		sealed class Pair
 		{
 			public Collider A, B;
 			public int IndexA, IndexB;
-			public PairKey Key;
+			/// <summary>The colliders' instance IDs, lower first, so a pair is known again next step.</summary>
+			public (int Low, int High, bool Trigger) Key;
 		}
 
 		static readonly Dictionary<Rigidbody, Pending> s_Pending =
 			new Dictionary<Rigidbody, Pending>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
-		static readonly Dictionary<Joint, JointState> s_Joints =
-			new Dictionary<Joint, JointState>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
-		static readonly Dictionary<Collider, int> s_Serial =
-			new Dictionary<Collider, int>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
-		static int s_NextSerial;
+		static readonly Dictionary<FixedJoint, JointState> s_Joints =
+			new Dictionary<FixedJoint, JointState>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
 		static List<Pair> s_Contacts = new List<Pair>();
 
 		// Working data of one step.
@@ -106,23 +71,19 @@ namespace UnityEngine
 		static readonly List<int> s_ColBody = new List<int>();
 		static readonly List<int> s_ColObject = new List<int>();
 		static readonly List<bool> s_ColTrigger = new List<bool>();
-		static readonly Dictionary<GameObject, int> s_ObjectBody =
-			new Dictionary<GameObject, int>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
+		static readonly Dictionary<Rigidbody, int> s_BodyIndex =
+			new Dictionary<Rigidbody, int>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
 		static readonly List<BodyInfo> s_Bodies = new List<BodyInfo>();
-		static Box[] s_Boxes = new Box[64];
+		static Bounds[] s_Boxes = new Bounds[64];
 
 		internal static void Reset()
 		{
 			s_Pending.Clear();
 			s_Joints.Clear();
-			s_Serial.Clear();
-			s_NextSerial = 0;
 			s_Contacts = new List<Pair>();
-			ClearWork();
-			Physics.gravity = Physics.DefaultGravity;
 		}
 
-		internal static void AddForce(Rigidbody body, Vector3 value, ForceMode mode, bool torque)
+		internal static void AddForce(Rigidbody body, Vector3 value, ForceMode mode)
 		{
 			Pending pending;
 			if (!s_Pending.TryGetValue(body, out pending))
@@ -130,20 +91,8 @@ namespace UnityEngine
 				pending = new Pending();
 				s_Pending.Add(body, pending);
 			}
-			Vector3[] sums = torque ? pending.Angular : pending.Linear;
-			int i = ModeIndex(mode);
-			sums[i] = Add(sums[i], value);
-		}
-
-		static int ModeIndex(ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Acceleration: return 1;
-				case ForceMode.Impulse: return 2;
-				case ForceMode.VelocityChange: return 3;
-				default: return 0;
-			}
+			if (mode == ForceMode.Impulse) pending.Impulse += value;
+			else pending.Force += value;
 		}
 
 		internal static void Step(float deltaTime)
@@ -161,7 +110,6 @@ namespace UnityEngine
 			PushOut();
 			List<Pair> current = FindContacts();
 			Dispatch(current);
-			ClearWork();
 		}
 
 		static void ClearWork()
@@ -170,22 +118,15 @@ namespace UnityEngine
 			s_ColBody.Clear();
 			s_ColObject.Clear();
 			s_ColTrigger.Clear();
-			s_ObjectBody.Clear();
+			s_BodyIndex.Clear();
 			s_Bodies.Clear();
 		}
 
+		/// <summary>Forgets destroyed bodies and joints (removing while enumerating is allowed for Dictionary).</summary>
 		static void Purge()
 		{
-			List<object> dead = new List<object>();
-			foreach (Rigidbody body in s_Pending.Keys) if (body == null) dead.Add(body);
-			foreach (Joint joint in s_Joints.Keys) if (joint == null) dead.Add(joint);
-			foreach (Collider collider in s_Serial.Keys) if (collider == null) dead.Add(collider);
-			foreach (object o in dead)
-			{
-				if (o is Rigidbody) s_Pending.Remove((Rigidbody)o);
-				else if (o is Joint) s_Joints.Remove((Joint)o);
-				else s_Serial.Remove((Collider)o);
-			}
+			foreach (Rigidbody body in s_Pending.Keys) if (body == null) s_Pending.Remove(body);
+			foreach (FixedJoint joint in s_Joints.Keys) if (joint == null) s_Joints.Remove(joint);
 		}
 
 		static bool Takes(Collider collider)
@@ -197,8 +138,6 @@ namespace UnityEngine
 		static void Gather()
 		{
 			ClearWork();
-			List<Collider> colliders = new List<Collider>();
-			List<Joint> joints = new List<Joint>();
 			int objectIndex = 0;
 			foreach (GameObject go in Engine.SceneObjects())
 			{
@@ -206,15 +145,21 @@ namespace UnityEngine
 				objectIndex++;
 
 				Rigidbody body = null;
-				colliders.Clear();
-				joints.Clear();
+				FixedJoint joint = null;
 				// The list itself, not a copy: this runs for every object each step.
 				foreach (Component c in go.components)
 				{
 					if (c.destroyed) continue;
-					if (c is Collider) colliders.Add((Collider)c);
+					Collider collider = c as Collider;
+					if (collider != null)
+					{
+						if (!collider.enabled) continue;
+						s_Cols.Add(collider);
+						s_ColObject.Add(objectIndex);
+						s_ColTrigger.Add(collider.isTrigger);
+					}
 					else if (c is Rigidbody) { if (body == null) body = (Rigidbody)c; }
-					else if (c is Joint) joints.Add((Joint)c);
+					else if (c is FixedJoint) { if (joint == null) joint = (FixedJoint)c; }
 				}
 
 				if (body != null)
@@ -222,30 +167,17 @@ namespace UnityEngine
 					BodyInfo info = new BodyInfo();
 					info.Body = body;
 					info.Kinematic = body.isKinematic;
-					info.Mass = System.Math.Max(body.mass, 1e-7f);
-					if (!info.Kinematic && joints.Count > 0) info.Joint = joints[0];
-					s_ObjectBody[go] = s_Bodies.Count;
+					if (!info.Kinematic) info.Joint = joint;
+					s_BodyIndex[body] = s_Bodies.Count;
 					s_Bodies.Add(info);
-				}
-
-				foreach (Collider collider in colliders)
-				{
-					if (!collider.enabled) continue;
-					s_Cols.Add(collider);
-					s_ColObject.Add(objectIndex);
-					s_ColTrigger.Add(collider.isTrigger);
 				}
 			}
 
 			for (int i = 0; i < s_Cols.Count; i++)
 			{
-				// The body on the collider's own object, else on its nearest ancestor.
-				int index = -1;
-				for (Transform t = s_Cols[i].transform; t != null; t = t.parent)
-				{
-					if (s_ObjectBody.TryGetValue(t.gameObject, out index)) break;
-					index = -1;
-				}
+				Rigidbody body = s_Cols[i].AttachedBody();
+				int index;
+				if (body == null || !s_BodyIndex.TryGetValue(body, out index)) index = -1;
 				s_ColBody.Add(index);
 				if (index >= 0) s_Bodies[index].Colliders.Add(i);
 			}
@@ -275,10 +207,10 @@ namespace UnityEngine
 			Rigidbody connected = info.Joint.connectedBody;
 			Vector3 position = info.Body.transform.position;
 			state.Body = connected;
-			if (connected != null && (object)connected != (object)info.Body)
+			if (connected != null)
 			{
 				state.HasBody = true;
-				state.Offset = Sub(position, connected.transform.position);
+				state.Offset = position - connected.transform.position;
 			}
 			else
 			{
@@ -287,35 +219,20 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Every body has a mass of 1: a force adds force × deltaTime, an impulse itself.</summary>
 		static void Integrate(float dt)
 		{
-			Vector3 gravity = Physics.gravity;
 			foreach (BodyInfo info in s_Bodies)
 			{
 				Rigidbody body = info.Body;
 				Pending pending;
-				if (s_Pending.TryGetValue(body, out pending)) s_Pending.Remove(body);
+				s_Pending.Remove(body, out pending);
 				if (!info.Free) continue;
 
-				float m = info.Mass;
 				Vector3 v = body.velocity;
-				Vector3 w = body.angularVelocity;
-				if (pending != null)
-				{
-					v = Apply(v, pending.Linear, m, dt);
-					w = Apply(w, pending.Angular, m, dt);
-				}
-				if (body.useGravity) v = Add(v, Mul(gravity, dt));
-				float wLength = Length(w);
-				if (wLength > MaxAngularVelocity) w = Mul(w, MaxAngularVelocity / wLength);
-
+				if (pending != null) v = v + pending.Force * dt + pending.Impulse;
+				if (body.useGravity) v = v + Gravity * dt;
 				body.velocity = v;
-				body.angularVelocity = w;
-				info.ContactVelocity = v;
-				if (w.x != 0f || w.y != 0f || w.z != 0f)
-				{
-					body.transform.Rotate(Mul(w, dt * Rad2Deg));
-				}
 			}
 		}
 
@@ -330,15 +247,16 @@ namespace UnityEngine
 			{
 				BodyInfo info = s_Bodies[bi];
 				if (!info.Free) continue;
-				Vector3 d = Mul(info.Body.velocity, dt);
-				float distance = Length(d);
+				Vector3 d = info.Body.velocity * dt;
+				float distance = d.magnitude;
 				if (distance == 0f) continue;
 
 				float thinnest = float.MaxValue;
 				foreach (int i in info.Colliders)
 				{
 					if (s_ColTrigger[i]) continue;
-					thinnest = System.Math.Min(thinnest, System.Math.Min(s_Boxes[i].Ex, System.Math.Min(s_Boxes[i].Ey, s_Boxes[i].Ez)));
+					Vector3 e = s_Boxes[i].extents;
+					thinnest = System.Math.Min(thinnest, System.Math.Min(e.x, System.Math.Min(e.y, e.z)));
 				}
 				int parts = 1;
 				if (thinnest != float.MaxValue)
@@ -350,7 +268,7 @@ namespace UnityEngine
 				for (int part = 0; part < parts; part++)
 				{
 					// The velocity may have been stopped along an axis by the previous push-out.
-					Vector3 step = part == 0 ? Mul(d, 1f / parts) : Mul(info.Body.velocity, dt / parts);
+					Vector3 step = part == 0 ? d * (1f / parts) : info.Body.velocity * (dt / parts);
 					TranslateBy(info, step);
 					if (parts > 1) ResolveBody(bi);
 				}
@@ -361,13 +279,8 @@ namespace UnityEngine
 		{
 			if (d.x == 0f && d.y == 0f && d.z == 0f) return;
 			Transform t = info.Body.transform;
-			t.position = Add(t.position, d);
-			foreach (int i in info.Colliders)
-			{
-				s_Boxes[i].Cx += d.x;
-				s_Boxes[i].Cy += d.y;
-				s_Boxes[i].Cz += d.z;
-			}
+			t.position = t.position + d;
+			foreach (int i in info.Colliders) s_Boxes[i].center = s_Boxes[i].center + d;
 		}
 
 		/// <summary>Bodies held by a joint are put at their joint's place.</summary>
@@ -375,13 +288,13 @@ namespace UnityEngine
 		{
 			foreach (BodyInfo info in s_Bodies)
 			{
-				if (info.Kinematic || info.Joint == null) continue;
+				if (info.Joint == null) continue;
 				JointState state = s_Joints[info.Joint];
 				Vector3 position;
 				Vector3 v = new Vector3(0f, 0f, 0f);
 				if (state.HasBody && state.Body != null)
 				{
-					position = Add(state.Body.transform.position, state.Offset);
+					position = state.Body.transform.position + state.Offset;
 					if (!state.Body.isKinematic) v = state.Body.velocity;
 				}
 				else
@@ -389,42 +302,22 @@ namespace UnityEngine
 					position = state.Offset;
 				}
 				info.Body.velocity = v;
-				info.Body.angularVelocity = new Vector3(0f, 0f, 0f);
-				info.ContactVelocity = v;
-				TranslateBy(info, Sub(position, info.Body.transform.position));
+				TranslateBy(info, position - info.Body.transform.position);
 			}
-		}
-
-		static Vector3 Apply(Vector3 v, Vector3[] sums, float m, float dt)
-		{
-			v = Add(v, Mul(sums[0], dt / m));
-			v = Add(v, Mul(sums[1], dt));
-			v = Add(v, Mul(sums[2], 1f / m));
-			return Add(v, sums[3]);
 		}
 
 		static void ComputeBoxes()
 		{
-			if (s_Boxes.Length < s_Cols.Count) s_Boxes = new Box[s_Cols.Count * 2];
-			for (int i = 0; i < s_Cols.Count; i++) s_Boxes[i] = BoxOf(s_Cols[i]);
+			if (s_Boxes.Length < s_Cols.Count) s_Boxes = new Bounds[s_Cols.Count * 2];
+			for (int i = 0; i < s_Cols.Count; i++) s_Boxes[i] = s_Cols[i].bounds;
 		}
 
-		static Box BoxOf(Collider collider)
-		{
-			Vector3 center, extents;
-			collider.GetWorldBox(out center, out extents);
-			Box box;
-			box.Cx = center.x; box.Cy = center.y; box.Cz = center.z;
-			box.Ex = extents.x; box.Ey = extents.y; box.Ez = extents.z;
-			return box;
-		}
+		static float C(Bounds b, int axis) { return Axis(b.center, axis); }
 
-		static float C(Box b, int axis) { return axis == 0 ? b.Cx : axis == 1 ? b.Cy : b.Cz; }
-
-		static float E(Box b, int axis) { return axis == 0 ? b.Ex : axis == 1 ? b.Ey : b.Ez; }
+		static float E(Bounds b, int axis) { return Axis(b.extents, axis); }
 
 		/// <summary>Per axis: distance between the boxes (negative: depth of overlap).</summary>
-		static float Gap(Box a, Box b, int axis)
+		static float Gap(Bounds a, Bounds b, int axis)
 		{
 			return System.Math.Abs(C(a, axis) - C(b, axis)) - (E(a, axis) + E(b, axis));
 		}
@@ -453,7 +346,7 @@ namespace UnityEngine
 				if (s_ColTrigger[ci]) continue;
 				for (int cj = 0; cj < s_Cols.Count; cj++)
 				{
-					if (cj == ci || !Overlap(ref s_Boxes[ci], ref s_Boxes[cj], 0f)) continue;
+					if (cj == ci || !Overlap(s_Boxes[ci], s_Boxes[cj], 0f)) continue;
 					if (s_ColTrigger[cj] || s_ColBody[cj] == bi || s_ColObject[cj] == s_ColObject[ci]) continue;
 					if (Resolve(info, ci, cj)) pushed = true;
 				}
@@ -463,7 +356,7 @@ namespace UnityEngine
 
 		static bool Resolve(BodyInfo info, int ci, int cj)
 		{
-			Box a = s_Boxes[ci], b = s_Boxes[cj];
+			Bounds a = s_Boxes[ci], b = s_Boxes[cj];
 			int axis = -1;
 			float depth = float.MaxValue;
 			for (int ax = 0; ax < 3; ax++)
@@ -480,7 +373,7 @@ namespace UnityEngine
 			float sign = C(a, axis) >= C(b, axis) ? 1f : -1f;
 			int bj = s_ColBody[cj];
 			BodyInfo other = bj >= 0 && s_Bodies[bj].Free ? s_Bodies[bj] : null;
-			float share = other != null ? other.Mass / (info.Mass + other.Mass) : 1f;
+			float share = other != null ? 0.5f : 1f;
 
 			Translate(info, axis, sign * depth * share);
 			if (other != null) Translate(other, axis, -sign * depth * (1f - share));
@@ -491,7 +384,7 @@ namespace UnityEngine
 				float vb = Axis(other.Body.velocity, axis);
 				if ((va - vb) * sign < 0f)
 				{
-					float common = (info.Mass * va + other.Mass * vb) / (info.Mass + other.Mass);
+					float common = (va + vb) * 0.5f;
 					info.Body.velocity = WithComponent(info.Body.velocity, axis, common);
 					other.Body.velocity = WithComponent(other.Body.velocity, axis, common);
 				}
@@ -509,11 +402,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>Boxes closer than tolerance on every axis (negative tolerance: overlapping by more).</summary>
-		static bool Overlap(ref Box a, ref Box b, float tolerance)
+		static bool Overlap(Bounds a, Bounds b, float tolerance)
 		{
-			return System.Math.Abs(a.Cx - b.Cx) - (a.Ex + b.Ex) <= tolerance
-				&& System.Math.Abs(a.Cy - b.Cy) - (a.Ey + b.Ey) <= tolerance
-				&& System.Math.Abs(a.Cz - b.Cz) - (a.Ez + b.Ez) <= tolerance;
+			return Gap(a, b, 0) <= tolerance && Gap(a, b, 1) <= tolerance && Gap(a, b, 2) <= tolerance;
 		}
 
 		static List<Pair> FindContacts()
@@ -540,7 +431,7 @@ namespace UnityEngine
 					int j = all ? k : active[k];
 					if (j == i) continue;
 					bool trigger = s_ColTrigger[i] || s_ColTrigger[j];
-					if (!Overlap(ref s_Boxes[i], ref s_Boxes[j], trigger ? 0f : Skin)) continue;
+					if (!Overlap(s_Boxes[i], s_Boxes[j], trigger ? 0f : Skin)) continue;
 					int bj = s_ColBody[j];
 					// A pair of two bodies is taken from the first collider in scene order.
 					if (bj >= 0 && j < i) continue;
@@ -552,10 +443,8 @@ namespace UnityEngine
 					pair.IndexB = System.Math.Max(i, j);
 					pair.A = s_Cols[pair.IndexA];
 					pair.B = s_Cols[pair.IndexB];
-					int sa = Serial(pair.A), sb = Serial(pair.B);
-					pair.Key.Low = System.Math.Min(sa, sb);
-					pair.Key.High = System.Math.Max(sa, sb);
-					pair.Key.Trigger = trigger;
+					int ida = pair.A.GetInstanceID(), idb = pair.B.GetInstanceID();
+					pair.Key = (System.Math.Min(ida, idb), System.Math.Max(ida, idb), trigger);
 					pairs.Add(pair);
 				}
 			}
@@ -567,25 +456,14 @@ namespace UnityEngine
 			return pairs;
 		}
 
-		static int Serial(Collider collider)
-		{
-			int serial;
-			if (!s_Serial.TryGetValue(collider, out serial))
-			{
-				serial = ++s_NextSerial;
-				s_Serial.Add(collider, serial);
-			}
-			return serial;
-		}
-
 		static void Dispatch(List<Pair> current)
 		{
 			List<Pair> previous = s_Contacts;
 			s_Contacts = current;
 
-			HashSet<PairKey> now = new HashSet<PairKey>();
+			HashSet<(int, int, bool)> now = new HashSet<(int, int, bool)>();
 			foreach (Pair pair in current) now.Add(pair.Key);
-			HashSet<PairKey> before = new HashSet<PairKey>();
+			HashSet<(int, int, bool)> before = new HashSet<(int, int, bool)>();
 			foreach (Pair pair in previous) before.Add(pair.Key);
 
 			for (int phase = 0; phase < 2; phase++)
@@ -595,32 +473,18 @@ namespace UnityEngine
 				{
 					if (pair.Key.Trigger != trigger || now.Contains(pair.Key)) continue;
 					if (!Takes(pair.A) || !Takes(pair.B)) continue;
-					SendExit(pair);
+					SendPair(pair, "Exit");
 				}
 				foreach (Pair pair in current)
 				{
 					if (pair.Key.Trigger != trigger) continue;
-					SendTouch(pair, before.Contains(pair.Key) ? "Stay" : "Enter");
+					SendPair(pair, before.Contains(pair.Key) ? "Stay" : "Enter");
 				}
 			}
 		}
 
-		static void SendExit(Pair pair)
-		{
-			if (pair.Key.Trigger)
-			{
-				SendTo(pair.A, "OnTriggerExit", pair.B);
-				SendTo(pair.B, "OnTriggerExit", pair.A);
-				return;
-			}
-			Rigidbody bodyA = pair.A.AttachedBody(), bodyB = pair.B.AttachedBody();
-			Vector3 va = VelocityOf(bodyA), vb = VelocityOf(bodyB);
-			ContactPoint[] none = new ContactPoint[0];
-			SendTo(pair.A, "OnCollisionExit", new Collision(pair.B, bodyB, none, Sub(va, vb)));
-			SendTo(pair.B, "OnCollisionExit", new Collision(pair.A, bodyA, none, Sub(vb, va)));
-		}
-
-		static void SendTouch(Pair pair, string phase)
+		/// <summary>A pair of last step (Exit) has no boxes of this step, so its Collisions carry no contact.</summary>
+		static void SendPair(Pair pair, string phase)
 		{
 			if (pair.Key.Trigger)
 			{
@@ -628,28 +492,19 @@ namespace UnityEngine
 				SendTo(pair.B, "OnTrigger" + phase, pair.A);
 				return;
 			}
-			int ba = s_ColBody[pair.IndexA], bb = s_ColBody[pair.IndexB];
-			Rigidbody bodyA = ba >= 0 ? s_Bodies[ba].Body : null;
-			Rigidbody bodyB = bb >= 0 ? s_Bodies[bb].Body : null;
-			Vector3 va = ba >= 0 ? s_Bodies[ba].ContactVelocity : new Vector3(0f, 0f, 0f);
-			Vector3 vb = bb >= 0 ? s_Bodies[bb].ContactVelocity : new Vector3(0f, 0f, 0f);
-			Box boxA = s_Boxes[pair.IndexA], boxB = s_Boxes[pair.IndexB];
-			SendTo(pair.A, "OnCollision" + phase,
-				new Collision(pair.B, bodyB, new ContactPoint[] { Contact(boxA, boxB) }, Sub(va, vb)));
-			SendTo(pair.B, "OnCollision" + phase,
-				new Collision(pair.A, bodyA, new ContactPoint[] { Contact(boxB, boxA) }, Sub(vb, va)));
-		}
-
-		static Vector3 VelocityOf(Rigidbody body)
-		{
-			return body != null ? body.velocity : new Vector3(0f, 0f, 0f);
+			Rigidbody bodyA = pair.A.AttachedBody(), bodyB = pair.B.AttachedBody();
+			bool exit = phase == "Exit";
+			ContactPoint[] toA = exit ? new ContactPoint[0] : new ContactPoint[] { Contact(s_Boxes[pair.IndexA], s_Boxes[pair.IndexB]) };
+			ContactPoint[] toB = exit ? new ContactPoint[0] : new ContactPoint[] { Contact(s_Boxes[pair.IndexB], s_Boxes[pair.IndexA]) };
+			SendTo(pair.A, "OnCollision" + phase, new Collision(pair.B, bodyB, toA));
+			SendTo(pair.B, "OnCollision" + phase, new Collision(pair.A, bodyA, toB));
 		}
 
 		/// <summary>
 		/// The contact axis is the one the boxes overlap least on. The normal points from the other box
 		/// toward the receiver; the point lies on the other's face, in the middle of the shared area.
 		/// </summary>
-		static ContactPoint Contact(Box receiver, Box other)
+		static ContactPoint Contact(Bounds receiver, Bounds other)
 		{
 			int axis = 0;
 			float best = Gap(receiver, other, 0);
@@ -663,22 +518,22 @@ namespace UnityEngine
 				}
 			}
 			float sign = C(receiver, axis) >= C(other, axis) ? 1f : -1f;
-			float[] point = new float[3];
+			Vector3 point = new Vector3(0f, 0f, 0f);
 			for (int ax = 0; ax < 3; ax++)
 			{
 				if (ax == axis)
 				{
-					point[ax] = C(other, ax) + sign * E(other, ax);
+					point = WithComponent(point, ax, C(other, ax) + sign * E(other, ax));
 				}
 				else
 				{
 					float low = System.Math.Max(C(receiver, ax) - E(receiver, ax), C(other, ax) - E(other, ax));
 					float high = System.Math.Min(C(receiver, ax) + E(receiver, ax), C(other, ax) + E(other, ax));
-					point[ax] = (low + high) * 0.5f;
+					point = WithComponent(point, ax, (low + high) * 0.5f);
 				}
 			}
 			Vector3 normal = WithComponent(new Vector3(0f, 0f, 0f), axis, sign);
-			return new ContactPoint(new Vector3(point[0], point[1], point[2]), normal);
+			return new ContactPoint(point, normal);
 		}
 
 		/// <summary>To the collider's object and, when its Rigidbody sits on an ancestor, to that object too.</summary>
@@ -697,7 +552,7 @@ namespace UnityEngine
 			target.SendEngineMessage(method, arg);
 		}
 
-		internal static bool Raycast(Ray ray, float maxDistance, out RaycastHit hitInfo)
+		internal static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			Collider best = null;
@@ -709,7 +564,7 @@ namespace UnityEngine
 				foreach (Collider collider in go.GetComponents<Collider>())
 				{
 					if (collider == null || !collider.enabled) continue;
-					Box box = BoxOf(collider);
+					Bounds box = collider.bounds;
 					float enter = float.NegativeInfinity, leave = float.PositiveInfinity;
 					bool miss = false;
 					for (int ax = 0; ax < 3 && !miss; ax++)
@@ -733,7 +588,7 @@ namespace UnityEngine
 						if (enter > leave) miss = true;
 					}
 					// Unity does not report a collider that the ray starts inside.
-					if (miss || enter < 0f || enter > maxDistance) continue;
+					if (miss || enter < 0f) continue;
 					if (enter < bestDistance)
 					{
 						bestDistance = enter;
@@ -742,17 +597,9 @@ namespace UnityEngine
 				}
 			}
 			if (best == null) return false;
-			hitInfo = new RaycastHit(best, ray.GetPoint(bestDistance), bestDistance);
+			hitInfo = new RaycastHit(best);
 			return true;
 		}
-
-		static Vector3 Add(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-
-		static Vector3 Sub(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-
-		static Vector3 Mul(Vector3 a, float s) { return new Vector3(a.x * s, a.y * s, a.z * s); }
-
-		static float Length(Vector3 a) { return (float)System.Math.Sqrt(a.x * a.x + a.y * a.y + a.z * a.z); }
 
 		static float Axis(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
 

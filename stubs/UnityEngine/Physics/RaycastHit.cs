@@ -4,20 +4,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		Collider m_Collider;
-		Vector3 m_Point;
-		float m_Distance;
 
-		internal RaycastHit(Collider collider, Vector3 point, float distance)
+		internal RaycastHit(Collider collider)
 		{
 			m_Collider = collider;
-			m_Point = point;
-			m_Distance = distance;
 		}
 
 		public Collider collider { get { return m_Collider; } }
-
-		public Vector3 point { get { return m_Point; } }
-
-		public float distance { get { return m_Distance; } }
 	}
 }

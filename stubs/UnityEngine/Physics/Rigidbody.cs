@@ -4,8 +4,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		Vector3 m_Velocity = new Vector3(0f, 0f, 0f);
-		Vector3 m_AngularVelocity = new Vector3(0f, 0f, 0f);
-		float m_Mass = 1f;
 		bool m_UseGravity = true;
 		bool m_IsKinematic;
 
@@ -13,19 +11,6 @@ namespace UnityEngine
 		{
 			get { return m_Velocity; }
 			set { m_Velocity = value; }
-		}
-
-		/// <summary>Radians per second, world axes; changed by AddTorque.</summary>
-		internal Vector3 angularVelocity
-		{
-			get { return m_AngularVelocity; }
-			set { m_AngularVelocity = value; }
-		}
-
-		public float mass
-		{
-			get { return m_Mass; }
-			set { m_Mass = value; }
 		}
 
 		public bool useGravity
@@ -44,23 +29,12 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get { return transform.position; }
-			set { transform.position = value; }
 		}
 
 		/// <summary>Collected and applied at the next physics step, as in Unity; ignored on kinematic bodies.</summary>
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			PhysicsWorld.AddForce(this, force, mode, false);
-		}
-
-		public void AddTorque(Vector3 torque)
-		{
-			AddTorque(torque, ForceMode.Force);
-		}
-
-		public void AddTorque(Vector3 torque, ForceMode mode)
-		{
-			PhysicsWorld.AddForce(this, torque, mode, true);
+			PhysicsWorld.AddForce(this, force, mode);
 		}
 	}
 }

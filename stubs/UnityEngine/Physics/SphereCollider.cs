@@ -3,14 +3,7 @@ namespace UnityEngine
 {
 	public class SphereCollider : Collider
 	{
-		Vector3 m_Center = new Vector3(0f, 0f, 0f);
 		float m_Radius = 0.5f;
-
-		public Vector3 center
-		{
-			get { return m_Center; }
-			set { m_Center = value; }
-		}
 
 		public float radius
 		{
@@ -18,13 +11,15 @@ namespace UnityEngine
 			set { m_Radius = value; }
 		}
 
-		internal override void GetWorldBox(out Vector3 worldCenter, out Vector3 extents)
+		public override Bounds bounds
 		{
-			Vector3 scale = transform.lossyScale;
-			worldCenter = ScaledOffset(transform.position, m_Center, scale);
-			float s = System.Math.Max(System.Math.Abs(scale.x), System.Math.Max(System.Math.Abs(scale.y), System.Math.Abs(scale.z)));
-			float r = System.Math.Abs(m_Radius) * s;
-			extents = new Vector3(r, r, r);
+			get
+			{
+				Vector3 scale = transform.lossyScale;
+				float s = System.Math.Max(System.Math.Abs(scale.x), System.Math.Max(System.Math.Abs(scale.y), System.Math.Abs(scale.z)));
+				float d = System.Math.Abs(m_Radius) * s * 2f;
+				return new Bounds(transform.position, new Vector3(d, d, d));
+			}
 		}
 	}
 }
