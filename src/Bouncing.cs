@@ -10,24 +10,14 @@ public class Bouncing : MonoBehaviour {
 	[SerializeField] float verticalSpeed = 300f;
 	[SerializeField] float waitTime = 2f;
 
-	private bool isInit = false;
-	private Rigidbody body;
 	private float elapsedTime = 0f;
 	// Set by the contacts of the last physics step.
 	private bool isGrounded = false;
 
-	void Start () {
-		Init();
-	}
-
 	/// <summary>
-	/// Runs once; later calls do nothing, so values set after the first call are kept.
+	/// Sets nothing, so the values read or restored after it are kept.
 	/// </summary>
 	public void Init() {
-		if(isInit) return;
-		isInit = true;
-
-		body = rigidbody;
 	}
 
 	/// <summary>
@@ -45,7 +35,7 @@ public class Bouncing : MonoBehaviour {
 		if(elapsedTime < waitTime) return;
 
 		elapsedTime = 0f;
-		body.AddForce(new Vector3(0, verticalSpeed, 0), ForceMode.Force);
+		rigidbody.AddForce(new Vector3(0, verticalSpeed, 0), ForceMode.Force);
 	}
 
 	void OnCollisionEnter(Collision collision) {

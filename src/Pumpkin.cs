@@ -10,22 +10,12 @@ public class Pumpkin : MonoBehaviour {
 	[SerializeField] float verticalSpeed = 8f;
 	[SerializeField] float horizontalSpeed = 2f;
 
-	private bool isInit = false;
-	private Rigidbody body;
 	private float direction = 1f;
 
-	void Start () {
-		Init();
-	}
-
 	/// <summary>
-	/// Runs once; later calls do nothing, so values set after the first call are kept.
+	/// Sets nothing, so the values read or restored after it are kept.
 	/// </summary>
 	public void Init() {
-		if(isInit) return;
-		isInit = true;
-
-		body = rigidbody;
 	}
 
 	// Collision messages reach disabled behaviours too.
@@ -37,7 +27,7 @@ public class Pumpkin : MonoBehaviour {
 
 		if(other.center.y + other.extents.y < own.center.y) {
 			// Landed on something: hop again.
-			body.velocity = new Vector3(direction * horizontalSpeed, verticalSpeed, 0);
+			rigidbody.velocity = new Vector3(direction * horizontalSpeed, verticalSpeed, 0);
 		} else {
 			// Something at the side: head away from it.
 			direction = (other.center.x < own.center.x) ? 1f : -1f;
