@@ -12,12 +12,6 @@ public class EditorTests
 {
 	const string C = "/StageEditor/Canvas/", ROOT = "/StageEditor/StageRoot";
 
-	static void Edit(bool keepData = false)
-	{
-		TestGame.Start(keepData);
-		TestGame.Run("frames 20", "click 320 110", "frames 10", "click 320 290", "frames 10");
-	}
-
 	/// <summary>The mouse command at the screen pixel of a world point on z = 0.</summary>
 	static string At(string command, float x, float y)
 	{
@@ -47,7 +41,7 @@ public class EditorTests
 	[Fact]
 	public void EditOpensTheEditorAndExitReturnsToTitleWithoutTheStage()
 	{
-		Edit();
+		TestGame.Edit();
 		Assert.False(Scene.Find("/TitileCharacter").activeSelf);
 		Assert.True(Scene.Find(C + "MainPanel").activeInHierarchy);
 		Put("Floor", 1.1f, 3.1f);
@@ -60,7 +54,7 @@ public class EditorTests
 	[Fact]
 	public void PartsListsTheHeadingsAndPutPlacesThePartAtTheSnappedPointer()
 	{
-		Edit();
+		TestGame.Edit();
 		TestGame.Run("ui " + C + "MainPanel/Parts");
 		var entries = Scene.Children(Scene.Find(C + "PartsPanel/ContentsPanel"));
 		Assert.Equal(22, entries.Count(o => o.GetComponent<Button>() != null));
@@ -76,7 +70,7 @@ public class EditorTests
 	[Fact]
 	public void PutRefusesAPartOnAPartAndASecondGoal()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Floor", 1.1f, 3.1f);
 		Put("Goal", 2.1f, 1.1f);
 		int blips = Blips();
@@ -88,7 +82,7 @@ public class EditorTests
 	[Fact]
 	public void MoveDragsThePartToTheSnappedSpotShowingTheCube()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Floor", 1.1f, 3.1f);
 		Tool("Move");
 		TestGame.Run(At("press", 1.1f, 3.1f), "frames 1", At("drag", 2.2f, 1.7f), "frames 1");
@@ -104,7 +98,7 @@ public class EditorTests
 	[Fact]
 	public void DuplicateDragsACopyButNotOfTheGoal()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Floor", 1.1f, 3.1f);
 		Put("Goal", 2.1f, 1.1f);
 		Tool("Duplicate");
@@ -119,7 +113,7 @@ public class EditorTests
 	[Fact]
 	public void DeleteRemovesTheClickedTorchWhole()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Torch", 1.1f, 3.1f);
 		Tool("Select");
 		TestGame.Run(At("click", 1.1f, 3.1f));
@@ -132,7 +126,7 @@ public class EditorTests
 	[Fact]
 	public void InformationOpensTheSlidersAndOkWritesTheTrimmedValues()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("BatHorizontal", 1.1f, 3.1f);
 		Put("Wall", 3.1f, 1.1f);
 		Tool("Information");
@@ -153,12 +147,12 @@ public class EditorTests
 	[Fact]
 	public void SavedSlotLoadsWithItsNameAfterARestart()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Floor", 1.1f, 3.1f);
 		TestGame.Run("ui " + C + "MainPanel/Save", "type " + C + "SavePanel/3/InputField My, st;age: one",
 			"ui " + C + "SavePanel/3/Button");
 		Assert.Equal("Move camera mode", Text("MainPanel/ModeText"));
-		Edit(keepData: true);
+		TestGame.Edit(keepData: true);
 		Put("Wall", 2.1f, 1.1f);
 		TestGame.Run("ui " + C + "MainPanel/Save");
 		Assert.Equal("My stage one", Scene.Children(Scene.Find(C + "SavePanel"))[3].transform.Find("InputField").GetComponent<InputField>().text);
@@ -169,7 +163,7 @@ public class EditorTests
 	[Fact]
 	public void PlayToAClearThenStopRestoresTheStage()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Floor", 0.1f, 0.6f);
 		Put("Goal", 1.1f, 1.6f);
 		Put("BatHorizontal", 3.1f, 4.1f);
@@ -188,7 +182,7 @@ public class EditorTests
 	[Fact]
 	public void AHitShowsRetryWhichPlaysAgainFromTheSpawnPoint()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Floor", 0.1f, 0.6f);
 		Put("BatHorizontal", 1.6f, 1.6f);
 		TestGame.Run("ui " + C + "MainPanel/Play", "frames 15");
@@ -203,7 +197,7 @@ public class EditorTests
 	[Fact]
 	public void CameraDragPansAndZoomMovesFourAlongZ()
 	{
-		Edit();
+		TestGame.Edit();
 		Tool("Camera");
 		TestGame.Run("press 320 480", "frames 1", "drag 420 580", "frames 1", "release 420 580", "frames 1");
 		Vector3 cam = Scene.Find("/Main Camera").transform.position;
@@ -219,7 +213,7 @@ public class EditorTests
 	[Fact]
 	public void PointerSnapsTowardZeroOnTheHalfUnitGrid()
 	{
-		Edit();
+		TestGame.Edit();
 		Engine.MousePosition = Camera.main.WorldToScreenPoint(new Vector3(1.3f, 2.7f, 0));
 		Assert.Equal(new Vector3(1, 2.5f, 0), TrimmedMousePos.GetPos());
 		Engine.MousePosition = Camera.main.WorldToScreenPoint(new Vector3(-1.3f, -0.7f, 0));
@@ -229,7 +223,7 @@ public class EditorTests
 	[Fact]
 	public void SliderValuesAreTrimmedTowardZeroByTheirStep()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("BatHorizontal", 1.1f, 3.1f);
 		Tool("Information");
 		TestGame.Run(At("click", 1.1f, 3.1f));
@@ -244,7 +238,7 @@ public class EditorTests
 	[Fact]
 	public void StageRootChildrenAndTorchBarrelsAreRecognised()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("Torch", 1.1f, 3.1f);
 		GameObject torch = Scene.Find(ROOT + "/Torch"), barrel = torch.transform.Find("Barrel").gameObject;
 		Assert.True(StageEditorUtil.IsStageRootChild(torch));

@@ -16,8 +16,7 @@ public class PartsTests
 		TestGame.Start(true);
 		TestGame.Run("click 320 110", "frames 10", "click 320 730", "frames 10");
 		for (int a = 1; a < act; a++) TestGame.Run("click 546 774", "frames 2");
-		int i = stage - 1;
-		TestGame.Run("click " + (96 + 150 * (i % 4)) + " " + (614 - 150 * (i / 4)), "frames 2");
+		TestGame.Run(TestGame.StageButton(stage), "frames 2");
 		return Scene.Find("/StageGenerator/StageGenerator/Stage");
 	}
 
@@ -186,8 +185,7 @@ public class PartsTests
 	[Fact]
 	public void EveryPartTypeKeepsItsPlaceAndValuesThroughSaveAndLoad()
 	{
-		TestGame.Start();
-		TestGame.Run("click 320 110", "frames 10", "click 320 290", "frames 10");
+		TestGame.Edit();
 		GameObject root = Scene.Find("/StageEditor/StageRoot");
 		for (int i = 0; i < PartValues.Length; i++) {
 			// Put as the editor puts a part, then given a place and its values.

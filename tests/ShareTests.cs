@@ -108,12 +108,6 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 		}
 	}
 
-	static void Edit()
-	{
-		TestGame.Start();
-		TestGame.Run("frames 20", "click 320 110", "frames 10", "click 320 290", "frames 10");
-	}
-
 	/// <summary>OK on the dialog first, when it is shown, as a user would.</summary>
 	static void Part(string part, int y)
 	{
@@ -147,7 +141,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	[Fact]
 	public void PutWithANameUnderThreeCharactersShowsTheError()
 	{
-		Edit();
+		TestGame.Edit();
 		Put("ab", "stage");
 		Assert.Contains("at least 3 characters", Msg);
 		Put("owner", "ab");
@@ -158,7 +152,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	[Fact]
 	public void PutWaitsThenShowsTheServersAnswerWithOkEnabled()
 	{
-		Edit();
+		TestGame.Edit();
 		Part("Wall", 600);
 		Put("alice", "wall" + Unique());
 		Assert.Contains("Please wait", Msg);
@@ -172,7 +166,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	public void GetStageListShowsTheStagesNewestFirstWithSearchAndCancel()
 	{
 		string id = Unique();
-		Edit();
+		TestGame.Edit();
 		Part("Wall", 600);
 		Put("old" + id, "first" + id);
 		Wait();
@@ -198,7 +192,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	public void SearchByStageNameOrOwnerFiltersTheList()
 	{
 		string id = Unique();
-		Edit();
+		TestGame.Edit();
 		Part("Wall", 600);
 		Put("carol" + id, "tower" + id);
 		Wait();
@@ -218,7 +212,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	public void GetOfAnEntryLoadsThatStageInCameraMode()
 	{
 		string id = Unique();
-		Edit();
+		TestGame.Edit();
 		Part("Wall", 600);
 		Put("erin" + id, "walls" + id);
 		Wait();
@@ -237,7 +231,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	[Fact]
 	public void WithTheServerStoppedEachRequestEndsInAFailureDialog()
 	{
-		Edit();
+		TestGame.Edit();
 		Part("Wall", 600);
 		server.Stop();
 		Put("frank", "stage");
@@ -254,7 +248,7 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	[Fact]
 	public void AFailureOrEmptyAnswerShowsAnErrorAndASilentServerTimesOut()
 	{
-		Edit();
+		TestGame.Edit();
 		List();
 		TestGame.Run("ui " + SEARCH + "StageNameToggle", "type " + SEARCH + "InputField no-such-" + Unique(), "ui " + SEARCH + "SearchButton");
 		Wait();
@@ -275,9 +269,9 @@ public class ShareTests : IClassFixture<ShareTests.Server>
 	}
 
 	[Fact]
-	public void PutValidationRejectsNullNamesShortNamesAndNullDataAndAcceptsThreeCharacters()
+	public void PutValidationRejectsNullNamesAndNullDataAndAcceptsThreeCharacters()
 	{
-		Edit();
+		TestGame.Edit();
 		ShareStage share = Scene.Find("/StageEditor").GetComponent<ShareStage>();
 		share.PutStage(null, "stage", "data");
 		Assert.Contains("Input name is null.", Msg);

@@ -11,11 +11,6 @@ public class StageModeTests
 	// Screen points of the buttons (bottom-left origin).
 	const string RESULT_RETRY = "click 320 370", RESULT_STAGE = "click 320 230", RESULT_TOP = "click 320 90";
 
-	static string StageButton(int stage)
-	{
-		return "click " + (96 + 150 * ((stage - 1) % 4)) + " " + (614 - 150 * ((stage - 1) / 4));
-	}
-
 	/// <summary>
 	/// Title, mode select, stage select; with every stage of acts 1 and 2 open when asked.
 	/// </summary>
@@ -53,7 +48,7 @@ public class StageModeTests
 	public void ClearStopsTimerCheersAndRecordsTheTime()
 	{
 		ToStageSelect();
-		TestGame.Run(StageButton(1), "frames 10");
+		TestGame.Run(TestGame.StageButton(1), "frames 10");
 		Assert.Contains("0.22 sec", TestGame.Shown());
 		Assert.Contains("999.99 sec", TestGame.Shown());
 		Assert.Contains("top_small", TestGame.Shown());
@@ -78,7 +73,7 @@ public class StageModeTests
 		TestGame.Run("frames 20", "click 320 110", "frames 5", "click 320 730", "frames 5");
 		Assert.Contains("stage_02", TestGame.Shown());
 		Assert.Contains("Nikukyu_pink", TestGame.Shown());
-		TestGame.Run(StageButton(1), "frames 5");
+		TestGame.Run(TestGame.StageButton(1), "frames 5");
 		Assert.Contains("0.28 sec", TestGame.Shown());
 	}
 
@@ -86,7 +81,7 @@ public class StageModeTests
 	public void HitEndsInFailedWithRetry()
 	{
 		ToStageSelect(true);
-		TestGame.Run(StageButton(3), "frames 20");
+		TestGame.Run(TestGame.StageButton(3), "frames 20");
 		Jump();
 		TestGame.Run("frames 30");
 		Jump();
@@ -103,7 +98,7 @@ public class StageModeTests
 	{
 		// Stage 3: right wall, then into the spike; she falls, slides to a wall and grabs it.
 		ToStageSelect(true);
-		TestGame.Run(StageButton(3), "frames 20");
+		TestGame.Run(TestGame.StageButton(3), "frames 20");
 		Jump();
 		TestGame.Run("frames 30");
 		Jump();
@@ -125,7 +120,7 @@ public class StageModeTests
 	public void StageReturnsToSelectAndTopToTitle()
 	{
 		ToStageSelect();
-		TestGame.Run(StageButton(1), "frames 20");
+		TestGame.Run(TestGame.StageButton(1), "frames 20");
 		Jump();
 		TestGame.Run("frames 120", RESULT_STAGE, "frames 5");
 		Assert.Contains("stage_02", TestGame.Shown());
@@ -133,10 +128,10 @@ public class StageModeTests
 		Assert.Empty(Scene.Children(Scene.Find("/StageGenerator/StageGenerator")));
 
 		// Top on the result, and the small top button in play, return to the title.
-		TestGame.Run(StageButton(2), "frames 5", "click 560 830", "frames 5");
+		TestGame.Run(TestGame.StageButton(2), "frames 5", "click 560 830", "frames 5");
 		Assert.Contains("start", TestGame.Shown());
 		Assert.Empty(Scene.Children(Scene.Find("/StageGenerator/StageGenerator")));
-		TestGame.Run("click 320 110", "frames 5", "click 320 730", "frames 5", StageButton(1), "frames 20");
+		TestGame.Run("click 320 110", "frames 5", "click 320 730", "frames 5", TestGame.StageButton(1), "frames 20");
 		Jump();
 		TestGame.Run("frames 120", RESULT_TOP, "frames 5");
 		Assert.Contains("start", TestGame.Shown());
@@ -148,7 +143,7 @@ public class StageModeTests
 	{
 		// A fail, however fast, records nothing.
 		ToStageSelect(true);
-		TestGame.Run(StageButton(3), "frames 20");
+		TestGame.Run(TestGame.StageButton(3), "frames 20");
 		Jump();
 		TestGame.Run("frames 30");
 		Jump();
@@ -157,7 +152,7 @@ public class StageModeTests
 
 		// The same clear again takes exactly the same time: no record the second time.
 		for (int run = 0; run < 2; run++) {
-			TestGame.Run(StageButton(1), "frames 20");
+			TestGame.Run(TestGame.StageButton(1), "frames 20");
 			Jump();
 			TestGame.Run("frames 120");
 			Assert.Equal(run == 0, TestGame.Get<ResultForStageMode>("/ViewController").IsNewRecord);
@@ -169,7 +164,7 @@ public class StageModeTests
 	public void ClearOfStage12OpensTheNextActsStage01()
 	{
 		ToStageSelect(true, "");
-		TestGame.Run(StageButton(12), "frames 5");
+		TestGame.Run(TestGame.StageButton(12), "frames 5");
 		Scene.Find("/Referee").SendMessage("Goal");
 		TestGame.Run("frames 110", RESULT_STAGE, "frames 5", "click 546 774", "frames 5");
 		Assert.Contains("Act 02", TestGame.Shown());

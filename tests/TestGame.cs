@@ -29,6 +29,23 @@ public static class TestGame
 		Engine.Step(5);
 	}
 
+	/// <summary>
+	/// A scene started as Start does, then the title's start and the mode select's edit: the stage editor.
+	/// </summary>
+	public static void Edit(bool keepData = false)
+	{
+		Start(keepData);
+		Run("frames 20", "click 320 110", "frames 10", "click 320 290", "frames 10");
+	}
+
+	/// <summary>
+	/// The click on the stage select's button of a stage (1 to 12, four a row from the top left).
+	/// </summary>
+	public static string StageButton(int stage)
+	{
+		return "click " + (96 + 150 * ((stage - 1) % 4)) + " " + (614 - 150 * ((stage - 1) / 4));
+	}
+
 	public static void Run(params string[] commands)
 	{
 		foreach (string command in commands) {
