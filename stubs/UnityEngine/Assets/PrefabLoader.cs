@@ -1,6 +1,5 @@
 // Part of the Unity engine stand-in: reads prefab files (Resources/<path>.json) into template GameObjects.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -61,11 +60,7 @@ namespace UnityEngine
 			if (node.TryGetProperty("position", out value)) t.localPos = ToVector3(value);
 			if (node.TryGetProperty("rotation", out value)) t.localRot = Quaternion.Euler(ToVector3(value));
 			if (node.TryGetProperty("scale", out value)) t.localScl = ToVector3(value);
-			if (parent != null)
-			{
-				t.parentTransform = parent;
-				parent.children.Add(t);
-			}
+			if (parent != null) t.SetParent(parent, false);
 			if (node.TryGetProperty("components", out value))
 			{
 				foreach (JsonElement entry in value.EnumerateArray()) AddComponent(go, entry, path, references);
@@ -99,14 +94,11 @@ namespace UnityEngine
 		{
 			Type found;
 			if (types.TryGetValue(name, out found)) return found;
-			foreach (Assembly a in Assemblies())
+			foreach (Assembly a in new[] { typeof(Object).Assembly, Assembly.Load("Assembly-CSharp") })
 			{
-				Type[] all;
-				try { all = a.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { all = e.Types; }
-				foreach (Type t in all)
+				foreach (Type t in a.GetTypes())
 				{
-					if (t != null && (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+					if (t.Name == name && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
 					{
 						types[name] = t;
 						return t;
@@ -114,19 +106,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		static IEnumerable<Assembly> Assemblies()
-		{
-			yield return typeof(Object).Assembly;
-			Assembly game = null;
-			try { game = Assembly.Load("Assembly-CSharp"); }
-			catch (Exception) { }
-			if (game != null) yield return game;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				if (a != typeof(Object).Assembly && a != game && !a.IsDynamic) yield return a;
-			}
 		}
 
 		static void SetMember(Component c, string name, JsonElement json, string path, List<Action<GameObject>> references)
@@ -164,71 +143,27 @@ namespace UnityEngine
 
 		static bool RefersToObject(Type type)
 		{
-			Type element = ElementType(type);
-			return element != null ? RefersToObject(element) : typeof(GameObject) == type || typeof(Component).IsAssignableFrom(type);
-		}
-
-		static Type ElementType(Type type)
-		{
-			if (type.IsArray) return type.GetElementType();
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return type.GetGenericArguments()[0];
-			return null;
+			return type == typeof(GameObject) || type == typeof(GameObject[]);
 		}
 
 		static object Convert(Type type, JsonElement json, GameObject root, string path)
 		{
-			if (json.ValueKind == JsonValueKind.Null) return null;
-			Type element = ElementType(type);
-			if (element != null)
+			if (type.IsArray)
 			{
-				List<object> items = new List<object>();
-				foreach (JsonElement e in json.EnumerateArray()) items.Add(Convert(element, e, root, path));
-				if (type.IsArray)
-				{
-					Array array = Array.CreateInstance(element, items.Count);
-					for (int i = 0; i < items.Count; i++) array.SetValue(items[i], i);
-					return array;
-				}
-				IList list = (IList)Activator.CreateInstance(type);
-				foreach (object item in items) list.Add(item);
-				return list;
+				Array array = Array.CreateInstance(type.GetElementType(), json.GetArrayLength());
+				for (int i = 0; i < array.Length; i++) array.SetValue(Convert(type.GetElementType(), json[i], root, path), i);
+				return array;
 			}
 			if (type == typeof(float)) return json.GetSingle();
-			if (type == typeof(double)) return json.GetDouble();
 			if (type == typeof(int)) return json.GetInt32();
-			if (type == typeof(long)) return json.GetInt64();
 			if (type == typeof(bool)) return json.GetBoolean();
 			if (type == typeof(string)) return json.GetString();
-			if (type.IsEnum)
-			{
-				return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString()) : Enum.ToObject(type, json.GetInt32());
-			}
 			if (type == typeof(Vector3)) return ToVector3(json);
-			if (type == typeof(Vector2))
-			{
-				float[] f = Floats(json);
-				return new Vector2(f[0], f[1]);
-			}
-			if (type == typeof(Quaternion)) return Quaternion.Euler(ToVector3(json));
-			if (type == typeof(Color))
-			{
-				float[] f = Floats(json);
-				return new Color(f[0], f[1], f[2], f.Length > 3 ? f[3] : 1f);
-			}
-			if (type == typeof(Rect))
-			{
-				float[] f = Floats(json);
-				return new Rect(f[0], f[1], f[2], f[3]);
-			}
-			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			if (type == typeof(GameObject))
 			{
 				GameObject target = FindByName(root, json.GetString());
-				if (target == null)
-				{
-					Debug.LogError("Prefab " + path + ": no object named " + json.GetString());
-					return null;
-				}
-				return type == typeof(GameObject) ? (object)target : target.GetComponent(type);
+				if (target == null) Debug.LogError("Prefab " + path + ": no object named " + json.GetString());
+				return target;
 			}
 			if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(json.GetString(), type);
 			throw new NotSupportedException("Prefab " + path + ": cannot set a value of type " + type.Name);
@@ -245,17 +180,9 @@ namespace UnityEngine
 			return null;
 		}
 
-		static float[] Floats(JsonElement json)
-		{
-			List<float> list = new List<float>();
-			foreach (JsonElement e in json.EnumerateArray()) list.Add(e.GetSingle());
-			return list.ToArray();
-		}
-
 		static Vector3 ToVector3(JsonElement json)
 		{
-			float[] f = Floats(json);
-			return new Vector3(f[0], f[1], f.Length > 2 ? f[2] : 0f);
+			return new Vector3(json[0].GetSingle(), json[1].GetSingle(), json[2].GetSingle());
 		}
 	}
 }

@@ -8,27 +8,18 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> art = new Dictionary<string, Object>();
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
 		/// <summary>
-		/// A prefab gives its template GameObject (not in the scene; Instantiate it). Texture,
-		/// Texture2D, AudioClip and GUISkin give a blank placeholder named after the path's last
-		/// segment. Anything else missing gives null.
+		/// A GameObject gives the prefab's template (not in the scene; Instantiate it), or null when
+		/// there is no such file. Texture, Texture2D, AudioClip and GUISkin give a blank placeholder
+		/// named after the path's last segment. Anything else gives null.
 		/// </summary>
-		public static Object Load(string path, Type systemTypeInstance)
+		public static Object Load(string path, Type type)
 		{
-			Type type = systemTypeInstance ?? typeof(Object);
 			if (typeof(Texture).IsAssignableFrom(type) || type == typeof(AudioClip) || type == typeof(GUISkin))
 			{
 				return Placeholder(path, type);
 			}
-			GameObject template = PrefabLoader.Load(path);
-			if (template == null) return null;
-			if (type == typeof(Object) || type == typeof(GameObject)) return template;
-			if (typeof(Component).IsAssignableFrom(type)) return template.GetComponent(type);
-			return null;
+			return type == typeof(GameObject) ? PrefabLoader.Load(path) : null;
 		}
 
 		static Object Placeholder(string path, Type type)

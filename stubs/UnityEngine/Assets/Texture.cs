@@ -1,17 +1,12 @@
 // Part of the Unity engine stand-in: Texture and Texture2D (pixels kept in memory, nothing drawn).
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		internal int w;
-		internal int h;
-
-		public int width { get { return w; } }
-		public int height { get { return h; } }
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
+		readonly int w;
+		readonly int h;
 		readonly Color[] pixels;
 
 		public Texture2D(int width, int height)

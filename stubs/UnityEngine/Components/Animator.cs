@@ -18,11 +18,5 @@ namespace UnityEngine
 		}
 
 		public void SetInteger(string name, int value) { ints[name] = value; }
-
-		public int GetInteger(string name)
-		{
-			int v;
-			return ints.TryGetValue(name, out v) ? v : 0;
-		}
 	}
 }

@@ -8,24 +8,12 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		bool playing;
-		double startTime;
-
-		/// <summary>True from Play until Stop, or until the clip's length has passed when not looping.</summary>
-		public bool isPlaying
-		{
-			get { return playing && clip != null && (loop || Time.realtimeSinceStartup - startTime < clip.length); }
-		}
 
 		public void Play()
 		{
 			if (clip == null) return;
-			playing = true;
-			startTime = Time.realtimeSinceStartup;
 			Print(clip, volume);
 		}
-
-		public void Stop() { playing = false; }
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{

@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		/// <summary>Vertical field of view in degrees.</summary>
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
+		const float NearClipPlane = 0.3f;
 		/// <summary>Normalised viewport rect on the screen.</summary>
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -61,8 +61,8 @@ namespace UnityEngine
 		/// <summary>From the near plane through the screen point.</summary>
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			Vector3 far = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane + 1f));
+			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, NearClipPlane));
+			Vector3 far = ScreenToWorldPoint(new Vector3(position.x, position.y, NearClipPlane + 1f));
 			return new Ray(near, (far - near).normalized);
 		}
 	}

@@ -17,7 +17,7 @@ namespace UnityEngine
 				if (!instanced)
 				{
 					Material copy = sharedMat == null ? new Material() : new Material(sharedMat);
-					copy.name = (sharedMat == null ? copy.name : sharedMat.name) + " (Instance)";
+					copy.name += " (Instance)";
 					sharedMat = copy;
 					instanced = true;
 				}

@@ -15,14 +15,12 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
 		// Unity 4 shortcut properties.
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Renderer renderer { get { return owner.renderer; } }
-		public Collider collider { get { return owner.collider; } }
-		public Camera camera { get { return owner.camera; } }
-		public GUITexture guiTexture { get { return owner.guiTexture; } }
+		public Collider collider { get { return owner.GetComponent<Collider>(); } }
+		public GUITexture guiTexture { get { return owner.GetComponent<GUITexture>(); } }
 
 		internal override void DestroyNow()
 		{

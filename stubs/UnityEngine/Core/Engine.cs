@@ -1,5 +1,4 @@
 // Part of the Unity engine stand-in: the host side (reset, frame stepping, input) that Launcher and tests drive.
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -31,30 +30,6 @@ namespace UnityEngine
 			internal MonoBehaviour owner;
 			internal MethodInfo method;
 			internal double due;
-		}
-
-		class Messages
-		{
-			internal MethodInfo start, fixedUpdate, update, onGUI;
-		}
-
-		static readonly Dictionary<Type, Messages> messages = new Dictionary<Type, Messages>();
-
-		static Messages MessagesOf(Type type)
-		{
-			Messages m;
-			if (!messages.TryGetValue(type, out m))
-			{
-				m = new Messages
-				{
-					start = ScriptMethods.FindParameterless(type, "Start"),
-					fixedUpdate = ScriptMethods.FindParameterless(type, "FixedUpdate"),
-					update = ScriptMethods.FindParameterless(type, "Update"),
-					onGUI = ScriptMethods.FindParameterless(type, "OnGUI"),
-				};
-				messages[type] = m;
-			}
-			return m;
 		}
 
 		/// <summary>Destroys every scene object at once and puts all engine state back to its start.</summary>
@@ -99,13 +74,13 @@ namespace UnityEngine
 			// Destroys asked for between frames (by the host's commands) end with the frame before.
 			RunDestroys();
 			RunStarts();
-			CallAll(m => m.fixedUpdate);
+			CallAll("FixedUpdate");
 			PhysicsWorld.Step(Time.deltaTime);
-			CallAll(m => m.update);
+			CallAll("Update");
 			RunInvokes();
 			RunCoroutines();
 			GuiRecords.Clear();
-			CallAll(m => m.onGUI);
+			CallAll("OnGUI");
 			RunDestroys();
 		}
 
@@ -188,22 +163,20 @@ namespace UnityEngine
 				MonoBehaviour mb = startQueue[i];
 				if (mb.started || mb.destroyPending || !mb.awoken || !Runs(mb)) continue;
 				mb.started = true;
-				MethodInfo start = MessagesOf(mb.GetType()).start;
-				if (start == null) continue;
-				System.Collections.IEnumerator routine = ScriptMethods.Invoke(mb, start, null) as System.Collections.IEnumerator;
-				if (routine != null) mb.StartCoroutine(routine);
+				MethodInfo start = ScriptMethods.FindParameterless(mb.GetType(), "Start");
+				if (start != null) ScriptMethods.Invoke(mb, start, null);
 			}
 			startQueue.RemoveAll(mb => mb.started || mb.destroyed);
 		}
 
-		static void CallAll(Func<Messages, MethodInfo> select)
+		static void CallAll(string message)
 		{
 			int count = behaviours.Count;
 			for (int i = 0; i < count; i++)
 			{
 				MonoBehaviour mb = behaviours[i];
 				if (!mb.started || !Runs(mb)) continue;
-				MethodInfo m = select(MessagesOf(mb.GetType()));
+				MethodInfo m = ScriptMethods.FindParameterless(mb.GetType(), message);
 				if (m != null) ScriptMethods.Invoke(mb, m, null);
 			}
 		}
@@ -212,7 +185,6 @@ namespace UnityEngine
 		{
 			foreach (Invocation inv in invokes.ToArray())
 			{
-				if (!invokes.Contains(inv)) continue;
 				if (inv.owner.destroyed)
 				{
 					invokes.Remove(inv);

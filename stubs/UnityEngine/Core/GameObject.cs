@@ -56,7 +56,6 @@ namespace UnityEngine
 		/// <summary>Awake runs before this returns when the object is active.</summary>
 		public Component AddComponent(Type componentType)
 		{
-			if (componentType == typeof(Transform)) return transformComponent;
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.owner = this;
 			components.Add(c);
@@ -141,9 +140,7 @@ namespace UnityEngine
 		// Unity 4 shortcut properties.
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
 		/// <summary>
 		/// Active objects only. "/A/B" starts at a root; a bare name matches at any depth (depth first,
@@ -169,7 +166,7 @@ namespace UnityEngine
 			if (found != null) return found;
 			foreach (Transform child in go.transformComponent.children)
 			{
-				if (!child.owner.activeSelfFlag || child.owner.destroyed) continue;
+				if (!child.owner.activeSelfFlag) continue;
 				found = FindBelow(child.owner, parts);
 				if (found != null) return found;
 			}
@@ -184,7 +181,7 @@ namespace UnityEngine
 				GameObject next = null;
 				foreach (Transform child in go.transformComponent.children)
 				{
-					if (child.owner.name == parts[i] && child.owner.activeSelfFlag && !child.owner.destroyed)
+					if (child.owner.name == parts[i] && child.owner.activeSelfFlag)
 					{
 						next = child.owner;
 						break;

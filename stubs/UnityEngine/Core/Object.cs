@@ -46,8 +46,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return instanceId; }
 
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
 		/// <summary>Removes the object at the end of the frame. Null or destroyed objects are ignored.</summary>
 		public static void Destroy(Object obj)
 		{
@@ -67,7 +65,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			return Cloner.Instantiate(original, position, rotation);
+			return Cloner.Instantiate((GameObject)original, position, rotation);
 		}
 
 		/// <summary>First live component of the type on an active scene object, or null.</summary>
@@ -78,7 +76,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
 				{
-					if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+					if (type.IsInstanceOfType(c)) return c;
 				}
 			}
 			return null;

@@ -45,11 +45,6 @@ namespace UnityEngine
 		/// <summary>worldPositionStays keeps the world placement; false keeps the local one.</summary>
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
-			if ((object)parent != null && parent.destroyed) parent = null;
-			for (Transform t = parent; t != null; t = t.parentTransform)
-			{
-				if (ReferenceEquals(t, this)) return;
-			}
 			Vector3 wp = position;
 			Quaternion wr = rotation;
 			Vector3 ws = lossyScale;
@@ -107,11 +102,10 @@ namespace UnityEngine
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
-				if (part.Length == 0) continue;
 				Transform next = null;
 				foreach (Transform c in t.children)
 				{
-					if (!c.destroyed && c.owner.name == part)
+					if (c.owner.name == part)
 					{
 						next = c;
 						break;

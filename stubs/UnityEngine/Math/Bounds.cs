@@ -13,11 +13,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-
-		public override string ToString()
-		{
-			return "Center: " + m_Center + ", Extents: " + m_Extents;
-		}
+		public Vector3 extents { get { return m_Extents; } }
 	}
 }

@@ -1,6 +1,4 @@
 // Part of the Unity engine stand-in: Color.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Color
@@ -14,10 +12,5 @@ namespace UnityEngine
 
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 }

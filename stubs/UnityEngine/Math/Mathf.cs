@@ -16,10 +16,8 @@ namespace UnityEngine
 			return value;
 		}
 
-		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
-
 		/// <summary>t is clamped to 0..1.</summary>
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
 
 		public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 

@@ -1,6 +1,5 @@
 // Part of the Unity engine stand-in: Quaternion (Euler angles in degrees, Unity's Z-X-Y order).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -82,7 +81,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Degrees(double rad)
@@ -93,11 +91,6 @@ namespace UnityEngine
 			// Values a hair below 360 read as 0, as Unity's do after rounding.
 			if (d > 359.9999) d = 0.0;
 			return (float)d;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 }

@@ -1,6 +1,4 @@
 // Part of the Unity engine stand-in: Rect.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Rect
@@ -21,11 +19,6 @@ namespace UnityEngine
 		public bool Contains(Vector3 point)
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
 		}
 	}
 }

@@ -1,6 +1,4 @@
 // Part of the Unity engine stand-in: Vector2.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Vector2
@@ -9,10 +7,5 @@ namespace UnityEngine
 		public float y;
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
 	}
 }

@@ -1,23 +1,17 @@
-// Part of the Unity engine stand-in: UIBehaviour and EventSystem (pointer-over-UI comes from the host).
+// Part of the Unity engine stand-in: EventSystem (pointer-over-UI comes from the host).
 namespace UnityEngine.EventSystems
 {
-	public class UIBehaviour : MonoBehaviour { }
-
-	public class EventSystem : UIBehaviour
+	public class EventSystem : MonoBehaviour
 	{
-		static EventSystem last;
-
 		/// <summary>The first enabled EventSystem on an active scene object.</summary>
 		public static EventSystem current
 		{
 			get
 			{
-				if (last != null && last.enabled && last.gameObject.activeInHierarchy) return last;
-				last = null;
 				foreach (GameObject go in Engine.SceneObjects())
 				{
 					EventSystem es = go.GetComponent<EventSystem>();
-					if (es != null && es.enabled && go.activeInHierarchy) return last = es;
+					if (es != null && es.enabled && go.activeInHierarchy) return es;
 				}
 				return null;
 			}

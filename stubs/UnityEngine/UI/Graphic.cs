@@ -1,16 +1,8 @@
-// Part of the Unity engine stand-in: uGUI Graphic and Text (values held, nothing drawn).
-using UnityEngine.EventSystems;
-
+// Part of the Unity engine stand-in: uGUI Text (the text held, nothing drawn).
 namespace UnityEngine.UI
 {
-	public class Graphic : UIBehaviour
-	{
-		public Color color = Color.white;
-	}
-
-	public class Text : Graphic
+	public class Text : MonoBehaviour
 	{
 		public string text = string.Empty;
-		public int fontSize = 14;
 	}
 }

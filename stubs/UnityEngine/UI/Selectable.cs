@@ -1,10 +1,9 @@
 // Part of the Unity engine stand-in: uGUI Selectable, Button, Toggle, InputField and Slider.
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class Selectable : UIBehaviour
+	public class Selectable : MonoBehaviour
 	{
 		/// <summary>A non-interactable control stays visible but can't be pressed (the host checks it).</summary>
 		public bool interactable = true;
@@ -14,32 +13,13 @@ namespace UnityEngine.UI
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 
-		ButtonClickedEvent clicked = new ButtonClickedEvent();
-
 		/// <summary>Assigning a new event replaces every listener.</summary>
-		public ButtonClickedEvent onClick { get { return clicked; } set { clicked = value; } }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
 	public class Toggle : Selectable
 	{
-		public class ToggleEvent : UnityEvent<bool> { }
-
-		bool on;
-		ToggleEvent changed = new ToggleEvent();
-
-		public ToggleEvent onValueChanged { get { return changed; } set { changed = value; } }
-
-		/// <summary>A changed value raises onValueChanged.</summary>
-		public bool isOn
-		{
-			get { return on; }
-			set
-			{
-				if (on == value) return;
-				on = value;
-				changed.Invoke(on);
-			}
-		}
+		public bool isOn;
 	}
 
 	public class InputField : Selectable
@@ -54,9 +34,8 @@ namespace UnityEngine.UI
 		float min;
 		float max = 1f;
 		float current;
-		SliderEvent changed = new SliderEvent();
 
-		public SliderEvent onValueChanged { get { return changed; } set { changed = value; } }
+		public SliderEvent onValueChanged = new SliderEvent();
 
 		public float minValue { get { return min; } set { min = value; Set(current); } }
 		public float maxValue { get { return max; } set { max = value; Set(current); } }
@@ -69,7 +48,7 @@ namespace UnityEngine.UI
 			v = Mathf.Clamp(v, min, max);
 			if (current == v) return;
 			current = v;
-			changed.Invoke(v);
+			onValueChanged.Invoke(v);
 		}
 	}
 }
