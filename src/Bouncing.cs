@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A platform that, after resting WaitTime seconds on whatever is below it, is pushed upward with
-/// VerticalSpeed and falls back under gravity. It does nothing while disabled.
+/// VerticalSpeed and falls back under gravity. It does nothing, and does not fall, while disabled.
 /// </summary>
 public class Bouncing : MonoBehaviour {
 
@@ -24,6 +24,9 @@ public class Bouncing : MonoBehaviour {
 	/// The wait counts only while it rests, so a push never comes in mid-air.
 	/// </summary>
 	void FixedUpdate () {
+		// Its Rigidbody has no gravity of its own, so a disabled platform stays where the editor puts it.
+		rigidbody.AddForce(Physics.gravity, ForceMode.Force);
+
 		bool grounded = isGrounded;
 		isGrounded = false;
 		if(!grounded) {

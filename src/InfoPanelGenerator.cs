@@ -96,7 +96,8 @@ public class InfoPanelGenerator : MonoBehaviour {
 		Slider slider = sliderObj.transform.Find ("Slider").GetComponent<Slider> ();
 
 		float val = slider.value;
-		val -= val % trimList [index];
+		// val / trim is rounded first, so a value already on its step is not lowered by float error.
+		val = (float)System.Math.Truncate (System.Math.Round (val / trimList [index], 4)) * trimList [index];
 
 		return val;
 	}

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A hopping enemy. Each time it lands it jumps again, up at VerticalSpeed and sideways at
-/// HorizontalSpeed; running into something at its side turns it around. It does nothing while
-/// disabled.
+/// HorizontalSpeed; running into something at its side turns it around. It does nothing, and does not
+/// fall, while disabled.
 /// </summary>
 public class Pumpkin : MonoBehaviour {
 
@@ -16,6 +16,11 @@ public class Pumpkin : MonoBehaviour {
 	/// Sets nothing, so the values read or restored after it are kept.
 	/// </summary>
 	public void Init() {
+	}
+
+	// Its Rigidbody has no gravity of its own, so a disabled Pumpkin stays where the editor puts it.
+	void FixedUpdate() {
+		rigidbody.AddForce(Physics.gravity, ForceMode.Force);
 	}
 
 	// Collision messages reach disabled behaviours too.

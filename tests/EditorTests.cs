@@ -64,7 +64,11 @@ public class EditorTests
 		Assert.Equal("Put mode", Text("MainPanel/ModeText"));
 		Assert.Equal("X, Y : 1, 3", Text("MainPanel/InfoText"));
 		TestGame.Run(At("release", 1.3f, 3.2f), "frames 1");
-		Assert.Equal(new[] { "Floor (1.0, 3.0, 0.0)" }, Parts());
+		// A put Pumpkin or Bouncing stays still, with nothing below it.
+		Put("Pumpkin", 2.1f, 2.1f);
+		Put("Bouncing", -1.9f, 4.6f);
+		TestGame.Run("frames 60");
+		Assert.Equal(new[] { "Floor (1.0, 3.0, 0.0)", "Pumpkin (2.0, 2.0, 0.0)", "Bouncing (-1.5, 4.5, 0.0)" }, Parts());
 	}
 
 	[Fact]
@@ -138,7 +142,7 @@ public class EditorTests
 		var sliders = Scene.Children(Scene.Find(C + "InfoPanel")).Where(o => o.name.StartsWith("SliderPanel")).ToList();
 		Assert.Equal(new[] { "SpeedX", "FlipPos", "CenterX" }, sliders.Select(o => o.transform.Find("NameText").GetComponent<Text>().text));
 		TestGame.Run("slide " + C + "InfoPanel/SliderPanel(Clone)/Slider 0.5", "frames 1");
-		Assert.Equal(new[] { "0.50", "1.40", "0.00" }, sliders.Select(o => o.transform.Find("ValueText").GetComponent<Text>().text));
+		Assert.Equal(new[] { "0.50", "1.50", "0.00" }, sliders.Select(o => o.transform.Find("ValueText").GetComponent<Text>().text));
 		TestGame.Run("ui " + C + "InfoPanel/OKButton", "frames 1");
 		Assert.Equal(0.5f, Scene.Find(ROOT + "/BatHorizontal").GetComponent<BatHorizontal>().SpeedX);
 		Assert.Equal("Information mode", Text("MainPanel/ModeText"));
@@ -228,9 +232,12 @@ public class EditorTests
 		Tool("Information");
 		TestGame.Run(At("click", 1.1f, 3.1f));
 		var sliders = Scene.Children(Scene.Find(C + "InfoPanel")).Where(o => o.name.StartsWith("SliderPanel")).ToList();
+		InfoPanelGenerator generator = Scene.Find("/StageEditor").GetComponent<InfoPanelGenerator>();
+		// A value already on its step stays.
+		sliders[1].transform.Find("Slider").GetComponent<Slider>().value = 3f;
+		Assert.Equal(3f, generator.GetTrimmedSliderValue(1), 4);
 		sliders[1].transform.Find("Slider").GetComponent<Slider>().value = 7.37f;
 		sliders[2].transform.Find("Slider").GetComponent<Slider>().value = -3.7f;
-		InfoPanelGenerator generator = Scene.Find("/StageEditor").GetComponent<InfoPanelGenerator>();
 		Assert.Equal(7.3f, generator.GetTrimmedSliderValue(1), 4);
 		Assert.Equal(-3.5f, generator.GetTrimmedSliderValue(2), 4);
 	}

@@ -203,7 +203,6 @@ public class PartsTests
 		for (int i = 0; i < PartValues.Length; i++) {
 			GameObject part = root.transform.GetChild(i).gameObject;
 			Assert.Equal(PartValues[i][0], part.name);
-			// A Pumpkin or Bouncing has fallen for a frame.
 			Assert.True(Vector3.Distance(new Vector3(i, 2 * i, 0), part.transform.position) < 0.01f, part.name);
 			Assert.True(Mathf.Abs(part.transform.eulerAngles.z - 30) < 0.01f, part.name);
 			Assert.Equal(new Vector3(1, 2, 1), part.transform.localScale);

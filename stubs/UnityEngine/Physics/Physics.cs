@@ -3,6 +3,11 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
+		public static Vector3 gravity
+		{
+			get { return PhysicsWorld.Gravity; }
+		}
+
 		/// <summary>
 		/// Nearest enabled collider (triggers included) on an active object that the ray enters at or
 		/// after its origin; a collider holding the origin is not hit. Equal distances: scene order wins.

@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		const int PushPasses = 4;
 
-		static readonly Vector3 Gravity = new Vector3(0f, -9.81f, 0f);
+		internal static readonly Vector3 Gravity = new Vector3(0f, -9.81f, 0f);
 
 		sealed class Pending
 		{
