@@ -129,6 +129,18 @@ public class EndlessTests
 	}
 
 	[Fact]
+	public void HerHeadGrazingASpikesUndersideWhileMovingPastItEndsTheRun()
+	{
+		ToEndless();
+		// Her first jump moves her (0.3, 0.4) a frame: halfway through it her head is 0.05 into the
+		// spike's underside, by its end she is past the spike's right edge.
+		Place<PrickleGenerator>(-0.5f, 1.9f);
+		TestGame.Run("button Jump down", "frames 1");
+		Assert.True(TestGame.Logged("Sound: hit02"));
+		Assert.True(Player.transform.position.y < 1f);
+	}
+
+	[Fact]
 	public void SweetAddsAHeartAndGoesAndTheHeartIsSavedAtGameOver()
 	{
 		ToEndless();

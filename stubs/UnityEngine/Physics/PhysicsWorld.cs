@@ -16,7 +16,8 @@ namespace UnityEngine
 	///    least penetration and lose their velocity along it when moving into the other (two free
 	///    bodies share the push equally);
 	/// 4. contact messages, triggers first then collisions, each as Exits, then Enters/Stays, in scene
-	///    order. Solid pairs touch within Skin, trigger pairs when their boxes overlap or touch.
+	///    order. Solid pairs touch within Skin or when pushed apart during the step, trigger pairs when
+	///    their boxes overlap or touch.
 	/// A pair needs a Rigidbody on one side (for solid pairs a non-kinematic one), as in Unity's
 	/// collision matrix. A pair whose collider is destroyed, disabled or on an inactive object just ends:
 	/// no Exit is sent, as in Unity. Contacts of the same object, or of the same Rigidbody, are ignored.
@@ -75,6 +76,8 @@ namespace UnityEngine
 			new Dictionary<Rigidbody, int>(System.Collections.Generic.ReferenceEqualityComparer.Instance);
 		static readonly List<BodyInfo> s_Bodies = new List<BodyInfo>();
 		static Bounds[] s_Boxes = new Bounds[64];
+		/// <summary>Collider index pairs (lower first) that a push-out parted during this step.</summary>
+		static readonly HashSet<(int, int)> s_Pushed = new HashSet<(int, int)>();
 
 		internal static void Reset()
 		{
@@ -120,6 +123,7 @@ namespace UnityEngine
 			s_ColTrigger.Clear();
 			s_BodyIndex.Clear();
 			s_Bodies.Clear();
+			s_Pushed.Clear();
 		}
 
 		/// <summary>Forgets destroyed bodies and joints (removing while enumerating is allowed for Dictionary).</summary>
@@ -348,7 +352,11 @@ namespace UnityEngine
 				{
 					if (cj == ci || !Overlap(s_Boxes[ci], s_Boxes[cj], 0f)) continue;
 					if (s_ColTrigger[cj] || s_ColBody[cj] == bi || s_ColObject[cj] == s_ColObject[ci]) continue;
-					if (Resolve(info, ci, cj)) pushed = true;
+					if (Resolve(info, ci, cj))
+					{
+						pushed = true;
+						s_Pushed.Add((System.Math.Min(ci, cj), System.Math.Max(ci, cj)));
+					}
 				}
 			}
 			return pushed;
@@ -431,7 +439,9 @@ namespace UnityEngine
 					int j = all ? k : active[k];
 					if (j == i) continue;
 					bool trigger = s_ColTrigger[i] || s_ColTrigger[j];
-					if (!Overlap(s_Boxes[i], s_Boxes[j], trigger ? 0f : Skin)) continue;
+					// A pair pushed apart earlier in this step touched in it, as a stopping hit does in Unity.
+					if (!Overlap(s_Boxes[i], s_Boxes[j], trigger ? 0f : Skin)
+						&& !s_Pushed.Contains((System.Math.Min(i, j), System.Math.Max(i, j)))) continue;
 					int bj = s_ColBody[j];
 					// A pair of two bodies is taken from the first collider in scene order.
 					if (bj >= 0 && j < i) continue;
