@@ -34,12 +34,10 @@ public class PartsTests
 	public void InvisibleFloorVanishingUnderHerGrabLetsHerGoAndComesBack()
 	{
 		GameObject stage = Stage(2, 3);
-		// WaitingTime 2 and OnTime 3: shown for 5 s; then hidden for OffTime 2. She starts on it:
-		// it is taken away, then put beside her, so that she grabs its side.
-		InvisibleFloor floor = Put<InvisibleFloor>(stage, "InvisibleFloor", 10, 10);
-		TestGame.Run("frames 1");
-		Put<InvisibleFloor>(stage, "InvisibleFloor", 1.5f, Player.transform.position.y);
-		TestGame.Run("frames 230");
+		// WaitingTime 2 and OnTime 3: shown for 5 s; then hidden for OffTime 2. It is put beside
+		// her, so that she grabs its side.
+		InvisibleFloor floor = Put<InvisibleFloor>(stage, "InvisibleFloor", 1.5f, Player.transform.position.y);
+		TestGame.Run("frames 231");
 		GrabController grab = Player.GetComponent<GrabController>();
 		Assert.True(grab.IsGrabbing);
 		Assert.True(floor.collider.enabled && floor.renderer.enabled);
@@ -53,6 +51,32 @@ public class PartsTests
 
 		TestGame.Run("frames 100");
 		Assert.True(floor.collider.enabled && floor.renderer.enabled);
+	}
+
+	// The part's highest y over the next frames.
+	static float Highest(Transform part, int frames)
+	{
+		float highest = float.MinValue;
+		for (int i = 0; i < frames; i++) {
+			TestGame.Run("frames 1");
+			highest = System.Math.Max(highest, part.position.y);
+		}
+		return highest;
+	}
+
+	[Fact]
+	public void PumpkinHopsAndBouncingRestsThenBouncesInPlay()
+	{
+		// The Pumpkin (VerticalSpeed 4) rests on a block at y 3.28.
+		Transform pumpkin = Stage(2, 4).transform.Find("Pumpkin");
+		Assert.True(Highest(pumpkin, 60) > 3.78f);
+		Assert.True(Highest(pumpkin, 60) < 4.2f);
+		// The Bouncing (WaitTime 2) rests on a floor at y 8.75.
+		Transform bouncing = Stage(3, 1).transform.Find("Bouncing");
+		Assert.True(Highest(bouncing, 90) < 8.76f);
+		Assert.True(Highest(bouncing, 60) > 9.75f);
+		TestGame.Run("frames 60");
+		Assert.Equal(8.75f, bouncing.position.y, 2);
 	}
 
 	[Fact]
