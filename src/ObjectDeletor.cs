@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public class ObjectDeletor : MonoBehaviour
 {
@@ -11,8 +12,9 @@ public class ObjectDeletor : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Deletion happens on release. It is not stopped by a click over the UI.
+        // Deletion happens on release. A click over the UI is ignored.
         if (!Input.GetMouseButtonUp(0)) { return; }
+        if (EventSystem.current.IsPointerOverGameObject()) { return; }
 
         GameObject selected = StageEditorUtil.GetObjectByMousePosition();
         // Only pieces under the stage root can be deleted, never the editor's own objects.

@@ -77,9 +77,9 @@ public class ObjectDuplicator : MonoBehaviour
         SoundManager.Instance.PlaySE("button03a");
 
         GameObject stageRoot = GameObject.Find("/StageEditor/StageRoot");
-        // Created at the origin and only moved on the following frames. Rotation is copied, but
-        // component settings come from the prefab.
-        duplicatedObj = StageEditorUtil.CreateInstanceFromPrefab(selected, Vector3.zero, stageRoot);
+        // Created at the snapped pointer and moved with it on the following frames. Rotation is
+        // copied, but component settings come from the prefab.
+        duplicatedObj = StageEditorUtil.CreateInstanceFromPrefab(selected, TrimmedMousePos.GetPos(), stageRoot);
         duplicatedObj.transform.rotation = selected.transform.rotation;
         ComponentDisabler.DisableComponentByType(duplicatedObj);
         // Colliders are turned off so the copy cannot push or hit other pieces while it is being

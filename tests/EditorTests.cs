@@ -111,7 +111,9 @@ public class EditorTests
 		int blips = Blips();
 		TestGame.Run(At("press", 2.1f, 1.1f), "frames 1", At("release", 2.1f, 2.6f), "frames 1");
 		Assert.Equal(blips + 1, Blips());
-		Assert.Equal(new[] { "Floor (1.0, 3.0, 0.0)", "Goal (2.0, 1.0, 0.0)", "Floor (1.0, 4.5, 0.0)" }, Parts());
+		// A click released on the next frame leaves the copy where it was clicked.
+		TestGame.Run(At("click", 1.1f, 4.6f));
+		Assert.Equal(new[] { "Floor (1.0, 3.0, 0.0)", "Goal (2.0, 1.0, 0.0)", "Floor (1.0, 4.5, 0.0)", "Floor (1.0, 4.5, 0.0)" }, Parts());
 	}
 
 	[Fact]
@@ -123,6 +125,11 @@ public class EditorTests
 		TestGame.Run(At("click", 1.1f, 3.1f));
 		Assert.Equal("Torch - X, Y : 1, 3", Text("MainPanel/InfoText"));
 		Tool("Delete");
+		// A click on a button that lies over the torch leaves it.
+		Engine.PointerOverUI = true;
+		TestGame.Run(At("click", 1.1f, 3.1f));
+		Engine.PointerOverUI = false;
+		Assert.Single(Parts());
 		TestGame.Run(At("click", 1.1f, 3.1f));
 		Assert.Empty(Parts());
 	}
