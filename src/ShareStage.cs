@@ -194,7 +194,11 @@ public class ShareStage : MonoBehaviour
     {
         string hashText = GetHashText();
         byte[] bytes = new UTF8Encoding().GetBytes( hashText );
-        byte[] encrypted = GetRsa().Encrypt( bytes, false );
+        byte[] encrypted;
+        using( RSACryptoServiceProvider rsa = GetRsa() )
+        {
+            encrypted = rsa.Encrypt( bytes, false );
+        }
         
         string cryptedKey = System.Convert.ToBase64String( encrypted );
         return cryptedKey;
